@@ -116,7 +116,7 @@ namespace IPConfig
         public void GetIPAddresses(ref IList<IPAddress> ipAddrList)
         {
             UInt32 buflen = 0;
-            ERROR stat = myGetAdaptersAddresses((UInt32)AF.UNSPEC, (UInt32)GAA_FLAG.GAA_FLAG_INCLUDE_ALL_INTERFACES, IntPtr.Zero, IntPtr.Zero, ref buflen);
+            ERROR stat = myGetAdaptersAddresses((UInt32)FAMILY.AF_UNSPEC, (UInt32)FLAGS.GAA_FLAG_INCLUDE_ALL_INTERFACES, IntPtr.Zero, IntPtr.Zero, ref buflen);
             // Only the buffer-overflow answer to the size query leads to a fetch; any other status
             // leaves ipAddrList unchanged.
             if (ERROR.ERROR_BUFFER_OVERFLOW == stat)
@@ -124,7 +124,7 @@ namespace IPConfig
                 var bufferAddresses = Marshal.AllocHGlobal((int) buflen);
                 try
                 {
-                    stat = myGetAdaptersAddresses((UInt32) AF.INET, 0, IntPtr.Zero, bufferAddresses, ref buflen);
+                    stat = myGetAdaptersAddresses((UInt32) FAMILY.AF_INET, 0, IntPtr.Zero, bufferAddresses, ref buflen);
                     if (0 == (uint) stat)
                     {
                         var addrResultPtr = bufferAddresses;

@@ -110,4 +110,155 @@ namespace IPConfig {
     #endregion
 
     #endregion
+
+    #region STRUCTURES
+
+    /// <summary>
+    /// One node of an address chain: the address and mask as dotted text, and the NTE context.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct IP_ADDR_STRING {
+        public IntPtr Next;
+        public IP_ADDRESS_STRING IpAddress;
+        public IP_ADDRESS_STRING IpMask;
+        public uint Context;
+    }
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct IP_ADDRESS_STRING {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
+        public string Address;
+    }
+
+    /// <summary>
+    /// One adapter as GetAdaptersInfo returns it; the lease times are seconds since 1970 (UTC).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct IP_ADAPTER_INFO {
+        public IntPtr Next;
+        public uint ComboIndex;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+        public string AdapterName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 132)]
+        public string Description;
+        public uint AddressLength;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        public byte[] Address;
+        public uint Index;
+        public uint Type;
+        public uint DhcpEnabled;
+        public IntPtr CurrentIpAddress;
+        public IP_ADDR_STRING IpAddressList;
+        public IP_ADDR_STRING GatewayList;
+        public IP_ADDR_STRING DhcpServer;
+        public int HaveWins;
+        public IP_ADDR_STRING PrimaryWinsServer;
+        public IP_ADDR_STRING SecondaryWinsServer;
+        public long LeaseObtained;
+        public long LeaseExpires;
+    }
+
+    /// <summary>
+    /// One row of GetIpAddrTable; address and mask are in network byte order.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct MIB_IPADDRROW {
+        public int _address;
+        public int _index;
+        public int _mask;
+        public int _broadcastAddress;
+        public int _reassemblySize;
+        public ushort _unused1;
+        public ushort _type;
+    }
+
+    /// <summary>
+    /// One route; addresses are in network byte order.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct IPFORWARDROW {
+        public uint dwForwardDest;
+        public uint dwForwardMask;
+        public uint dwForwardPolicy;
+        public uint dwForwardNextHop;
+        public uint dwForwardIfIndex;
+        public uint dwForwardType;
+        public uint dwForwardProto;
+        public uint dwForwardAge;
+        public uint dwForwardNextHopAS;
+        public uint dwForwardMetric1;
+        public uint dwForwardMetric2;
+        public uint dwForwardMetric3;
+        public uint dwForwardMetric4;
+        public uint dwForwardMetric5;
+    }
+
+    /// <summary>
+    /// The route count followed by the rows; ReadIPForwardTable reads the rows itself.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct IP_FORWARD_TABLE {
+        public uint Size;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        public IPFORWARDROW[] Table;
+    }
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    internal struct IP_ADAPTER_INDEX_MAP {
+        public int Index;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+        public string AdapterName;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct SOCKADDR {
+        public ushort sa_family;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
+        public byte[] sa_data;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct SOCKET_ADDRESS {
+        public IntPtr lpSockAddr;
+        public int iSockaddrLength;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct IP_ADAPTER_UNICAST_ADDRESS {
+        public ulong Alignment;
+        public IntPtr Next;
+        public SOCKET_ADDRESS Address;
+        public int PrefixOrigin;
+        public int SuffixOrigin;
+        public int DadState;
+        public uint ValidLifetime;
+        public uint PreferredLifetime;
+        public uint LeaseLifetime;
+    }
+
+    /// <summary>
+    /// The leading part of an adapter's entry from GetAdaptersAddresses, up to its state.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct IP_ADAPTER_ADDRESSES {
+        public ulong Alignment;
+        public IntPtr Next;
+        public IntPtr AdapterName;
+        public IntPtr FirstUnicastAddress;
+        public IntPtr FirstAnycastAddress;
+        public IntPtr FirstMulticastAddress;
+        public IntPtr FirstDnsServerAddress;
+        public IntPtr DnsSuffix;
+        public IntPtr Description;
+        public IntPtr FriendlyName;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        public byte[] PhysicalAddress;
+        public uint PhysicalAddressLength;
+        public uint Flags;
+        public uint Mtu;
+        public uint IfType;
+        public IF_OPER_STATUS OperStatus;
+    }
+
+    #endregion
     }

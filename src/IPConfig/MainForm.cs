@@ -2515,7 +2515,8 @@ namespace IPConfig
                 item.SubItems.Add(ipPrefix);
                 item.SubItems.Add(subnetMask);
                 item.SubItems.Add(gateway);
-                item.SubItems.Add(gateway);
+                item.SubItems.Add("1");
+                item.SubItems.Add("1");
                 // A single space stands in for empty values so that every row keeps all eight
                 // columns and SubItems[7] always exists.
                 if (dnsServer == "none")
