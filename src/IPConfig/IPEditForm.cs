@@ -65,22 +65,21 @@ namespace IPConfig
         }
 
         /// <summary>
-        /// The mask field as a mask, given dotted or as a prefix up to 32; null when it is none.
+        /// Reads the mask field, given dotted or as a prefix up to 32; false when it holds no mask.
         /// </summary>
-        private pkIPAddress GetSubnetMask()
+        private bool TryGetSubnetMask(out pkIPAddress mask)
         {
             string text = textBoxSubnetMask.Text.Trim();
             uint prefix;
-            pkIPAddress mask;
             if (uint.TryParse(text, out prefix))
             {
-                mask = prefix <= 32 ? new pkIPAddress((byte)prefix) : null;
+                mask = new pkIPAddress((byte)Math.Min(prefix, 33));
             }
             else
             {
                 mask = new pkIPAddress(text);
             }
-            return mask != null && mask.IsMask() && mask.ToPrefix() > 0 ? mask : null;
+            return mask.IsMask() && mask.ToPrefix() > 0;
         }
 
         /// <summary>
@@ -90,8 +89,8 @@ namespace IPConfig
         private void CheckValues()
         {
             pkIPAddress address = new pkIPAddress(textBoxIPAddress.Text.Trim());
-            pkIPAddress mask = GetSubnetMask();
-            bool valid = address.IsUCast() && mask != null;
+            pkIPAddress mask;
+            bool valid = TryGetSubnetMask(out mask) && address.IsUCast();
             string gateway = comboBoxDefaultGateway.Text;
             comboBoxDefaultGateway.Items.Clear();
             if (valid && mask.ToPrefix() < 31)
@@ -112,8 +111,8 @@ namespace IPConfig
 
         private void textBoxSubnetMask_Leave(object sender, EventArgs e)
         {
-            pkIPAddress mask = GetSubnetMask();
-            if (mask != null)
+            pkIPAddress mask;
+            if (TryGetSubnetMask(out mask))
             {
                 textBoxSubnetMask.Text = mask.ToString();
             }
