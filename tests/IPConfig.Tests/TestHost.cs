@@ -98,7 +98,7 @@ namespace IPConfig.Tests
         }
 
         /// <summary>
-        /// While it lives, clicks the named button of every message box and hands every other
+        /// While it lives, clicks the named button (else OK) of every message box and hands every other
         /// dialog to the given handler; the message boxes' texts are collected.
         /// </summary>
         public sealed class Dialogs : IDisposable
@@ -116,7 +116,8 @@ namespace IPConfig.Tests
                         if (text != null && form.Visible)
                         {
                             Messages.Add((string)text.GetValue(form));
-                            form.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                            List<Button> buttons = form.Controls.OfType<Button>().ToList();
+                            (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == button) ?? buttons.First(b => b.Text == "OK")).PerformClick();
                         }
                         else if (handle != null && form.Modal && form.Visible)
                         {
