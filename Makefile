@@ -6,6 +6,7 @@ export MONO_IOMAP := all
 
 all: $(LIB)/libiphlpapi.so $(LIB)/libuser32.so
 	dotnet build -c Release -o $(LIB) stubs/route/route.csproj
+	chmod +x $(LIB)/route.exe
 	dotnet build -c Release tests/IPConfig.Tests/IPConfig.Tests.csproj
 
 $(LIB)/libiphlpapi.so: stubs/iphlpapi/iphlpapi.c

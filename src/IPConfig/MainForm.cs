@@ -1833,6 +1833,7 @@ namespace IPConfig
         RegistryKey key = Registry.LocalMachine;
         key = key.OpenSubKey(keyPath);
         string[] valueNames = key.GetValueNames();
+        key.Close();
         foreach (string valueName in valueNames)
         {
             // Matching is by substring, so the key "dest,mask,nexthop" also hits a value name that
