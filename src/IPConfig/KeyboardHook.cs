@@ -48,7 +48,7 @@ namespace IPConfig
 
             public Window()
             {
-                CreateHandle(new CreateParams());
+                CreateHandle(new CreateParams() { Caption = string.Empty });
             }
 
             protected override void WndProc(ref Message m)

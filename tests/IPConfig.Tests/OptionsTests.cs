@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using IPConfig.Properties;
+using Xunit;
+
+namespace IPConfig.Tests
+{
+    public class OptionsTests
+    {
+        [Fact]
+        public void ChangedOptionIsWrittenOnOk()
+        {
+            TestHost.NewHost();
+            using (TreeView tree = new TreeView())
+            using (OptionsForm options = new OptionsForm(tree))
+            {
+                options.LoadOptions();
+                Assert.False(options.ConfigChanged);
+                CheckBox compactView = TestHost.Get<CheckBox>(options, "checkBoxShowCompactView");
+                bool before = Settings.Default.showCompactView;
+                compactView.Checked = !before;
+                Assert.True(options.ConfigChanged);
+                Assert.Equal(before, Settings.Default.showCompactView);
+                TestHost.Call(options, "buttonOK_Click", null, EventArgs.Empty);
+                Assert.Equal(!before, Settings.Default.showCompactView);
+                Assert.Equal(Keys.Control | Keys.Alt | Keys.I, Settings.Default.launchInfoKey);
+            }
+        }
+
+        [Fact]
+        public void CommandLineSwitchStartsHidden()
+        {
+            Assert.True(new CmdLine(new[] { "IPConfig.exe", "/hidden" }).fStartHidden);
+            Assert.False(new CmdLine(new[] { "IPConfig.exe" }).fStartHidden);
+        }
+
+        [Fact]
+        public void RefusedHotkeyIsTurnedOffOnRequest()
+        {
+            TestHost.NewHost();
+            using (MainForm form = TestHost.StartMainForm())
+            using (TestHost.Dialogs dialogs = new TestHost.Dialogs("OK"))
+            {
+                Settings.Default.enableLaunchInfo = true;
+                TestHost.Call(form, "InitHotKeys");
+                Assert.StartsWith("Failed to register Hotkey (I, Control, Alt)", dialogs.Messages.Single());
+                Assert.False(Settings.Default.enableLaunchInfo);
+            }
+        }
+
+        [Fact]
+        public void HotkeyModifiersAreSplitFromTheKey()
+        {
+            Keys key;
+            Assert.Equal(ModifierKeys.Control | ModifierKeys.Alt, KeyboardHook.SplitModifiers(Keys.Control | Keys.Alt | Keys.I, out key));
+            Assert.Equal(Keys.I, key);
+            Assert.Equal(ModifierKeys.Shift, KeyboardHook.SplitModifiers(Keys.Shift | Keys.F5, out key));
+            Assert.Equal(Keys.F5, key);
+        }
+
+        [Fact]
+        public void PingGetsTheRowsGateway()
+        {
+            string folder = TestHost.NewHost();
+            string record = Path.Combine(folder, "ping-arguments");
+            string ping = Path.Combine(folder, "ping.exe");
+            File.WriteAllText(ping, "#!/bin/sh\necho \"$@\" > " + record + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + ping).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                using (MainForm form = TestHost.StartMainForm())
+                {
+                    TestHost.AddRow(form, "10.9.8.20", "255.255.255.0", "127.0.0.1");
+                    TestHost.Call(form, "pingDefaultGateway_Click", null, EventArgs.Empty);
+                    Assert.Equal("127.0.0.1", File.ReadAllText(record).Trim());
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+    }
+}
