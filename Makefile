@@ -13,7 +13,7 @@ $(LIB)/libiphlpapi.so: stubs/iphlpapi/iphlpapi.c
 $(LIB)/libuser32.so: stubs/user32/user32.c
 $(LIB)/%.so:
 	mkdir -p $(LIB)
-	gcc -shared -fPIC -Wall -O2 -o $@ $<
+	gcc -shared -fPIC -pthread -Wall -O2 -o $@ $<
 
 test: all
 	dotnet test -c Release --no-build tests/IPConfig.Tests/IPConfig.Tests.csproj

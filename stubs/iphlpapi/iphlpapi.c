@@ -19,6 +19,7 @@
 #include <ifaddrs.h>
 #include <net/if.h>
 #include <netpacket/packet.h>
+#include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -89,6 +90,8 @@ static struct state {
 } st;
 
 static FILE *state_file;
+/* The state above is shared by the process's threads; the file lock guards it between processes. */
+static pthread_mutex_t state_mutex = PTHREAD_MUTEX_INITIALIZER;
 
 static const char *state_path(void)
 {
@@ -207,13 +210,18 @@ static void save_state(void)
     fflush(f);
 }
 
-/* Opens and locks the state, creating it from this machine when it does not exist yet. */
+/* Opens and locks the state, creating it from this machine when it does not exist yet; finish()
+ * releases it. */
 static int load_state(void)
 {
     char line[512], kind[16], a[64], m[64], n[64];
+    pthread_mutex_lock(&state_mutex);
     memset(&st, 0, sizeof st);
     state_file = fopen(state_path(), "a+");
-    if (!state_file) return 0;
+    if (!state_file) {
+        pthread_mutex_unlock(&state_mutex);
+        return 0;
+    }
     flock(fileno(state_file), LOCK_EX);
     rewind(state_file);
     if (fgetc(state_file) == EOF) {
@@ -249,6 +257,7 @@ static DWORD finish(DWORD result, int changed)
 {
     if (changed && result == 0) save_state();
     fclose(state_file);
+    pthread_mutex_unlock(&state_mutex);
     errno = (int)result;
     return result;
 }
