@@ -29,9 +29,14 @@ namespace IPConfig.Tests
             MainForm form = TestHost.StartMainForm();
             form.WindowState = FormWindowState.Normal;
             form.Size = new System.Drawing.Size(900, 650);
+            Settings.Default.launchConfigKey = Keys.Control | Keys.F9;
             form.Close();
             Settings.Default.Reload();
             Assert.Equal(new System.Drawing.Size(900, 650), Settings.Default.Size);
+            Assert.Equal(Keys.Control | Keys.F9, Settings.Default.launchConfigKey);
+            Assert.Equal(Keys.Control | Keys.Alt | Keys.I, Settings.Default.launchInfoKey);
+            Assert.Equal("ipconfig.xml", Settings.Default.iPDatabaseFileName);
+            Assert.Equal(System.Drawing.Color.Gray, Settings.Default.disabledInterfaceColor);
         }
     }
 }

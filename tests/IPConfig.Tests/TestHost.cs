@@ -26,7 +26,7 @@ namespace IPConfig.Tests
 
         static TestHost()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Directory.CreateDirectory(Path.Combine(Root, "registry/LocalMachine/system/currentcontrolset/services/tcpip/parameters/persistentroutes"));
         }
@@ -76,7 +76,12 @@ namespace IPConfig.Tests
             lines.Add("route 10.9.8.0 255.255.255.0 " + Address + " " + index + " 1 0");
             File.WriteAllLines(Path.Combine(folder, "host"), lines);
             Environment.SetEnvironmentVariable("IPCONFIG_HOST_STATE", Path.Combine(folder, "host"));
-            Settings.Default.Reset();
+            // As on a first start: no saved settings.
+            if (Directory.Exists(Path.Combine(Root, "data")))
+            {
+                Directory.Delete(Path.Combine(Root, "data"), true);
+            }
+            Settings.Default.Reload();
             Settings.Default.iPDatabaseFilePath = folder;
             // The host's static setup is already in the list, so the program does not offer it.
             IPConfig list = new IPConfig(Path.Combine(folder, Settings.Default.iPDatabaseFileName)) { IPConfigListView = new ListView(), configChanged = true };

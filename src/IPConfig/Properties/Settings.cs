@@ -12,6 +12,19 @@ namespace IPConfig.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Writes every setting, defaults included: Mono's settings file keeps a setting that was
+        /// never assigned as an empty value, which would read back as "" or fail to convert.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsPropertyValue value in PropertyValues)
+            {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.Save();
+        }
+
         [global::System.Configuration.UserScopedSetting]
         [global::System.Configuration.DefaultSettingValue("$MyDocs")]
         public string iPDatabaseFilePath
@@ -173,7 +186,8 @@ namespace IPConfig.Properties
         }
 
         [global::System.Configuration.UserScopedSetting]
-        [global::System.Configuration.DefaultSettingValue("I, Control, Alt")]
+        [global::System.Configuration.SettingsSerializeAs(global::System.Configuration.SettingsSerializeAs.Xml)]
+        [global::System.Configuration.DefaultSettingValue("<Keys>I Control Alt</Keys>")]
         public global::System.Windows.Forms.Keys launchInfoKey
         {
             get { return (global::System.Windows.Forms.Keys)this["launchInfoKey"]; }
@@ -181,7 +195,8 @@ namespace IPConfig.Properties
         }
 
         [global::System.Configuration.UserScopedSetting]
-        [global::System.Configuration.DefaultSettingValue("C, Control, Alt")]
+        [global::System.Configuration.SettingsSerializeAs(global::System.Configuration.SettingsSerializeAs.Xml)]
+        [global::System.Configuration.DefaultSettingValue("<Keys>C Control Alt</Keys>")]
         public global::System.Windows.Forms.Keys launchConfigKey
         {
             get { return (global::System.Windows.Forms.Keys)this["launchConfigKey"]; }
