@@ -14,7 +14,7 @@ namespace IPConfig
         private Label labelName;
         private Label labelVersion;
         private Button buttonOK;
-        private Timer timerClose;
+        private System.Threading.Timer closeTimer;
 
         public About(bool splash)
         {
@@ -29,7 +29,9 @@ namespace IPConfig
                 FormBorderStyle = FormBorderStyle.FixedSingle;
                 ControlBox = false;
                 ShowInTaskbar = false;
-                timerClose.Start();
+                // A thread timer: while the main window stays hidden, Mono's message loop runs no
+                // Windows Forms timer, but it does run what is invoked.
+                Shown += delegate { closeTimer = new System.Threading.Timer(state => BeginInvoke((MethodInvoker)Close), null, 3000, System.Threading.Timeout.Infinite); };
             }
         }
 
@@ -38,7 +40,6 @@ namespace IPConfig
             this.labelName = new System.Windows.Forms.Label();
             this.labelVersion = new System.Windows.Forms.Label();
             this.buttonOK = new System.Windows.Forms.Button();
-            this.timerClose = new System.Windows.Forms.Timer();
             this.SuspendLayout();
             // 
             // labelName
@@ -62,11 +63,6 @@ namespace IPConfig
             this.buttonOK.Size = new System.Drawing.Size(75, 23);
             this.buttonOK.Text = "Ok";
             // 
-            // timerClose
-            // 
-            this.timerClose.Interval = 3000;
-            this.timerClose.Tick += new System.EventHandler(this.timerClose_Tick);
-            // 
             // About
             // 
             this.AcceptButton = this.buttonOK;
@@ -81,12 +77,6 @@ namespace IPConfig
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "About WinIPConfig";
             this.ResumeLayout(false);
-        }
-
-        private void timerClose_Tick(object sender, EventArgs e)
-        {
-            timerClose.Stop();
-            Close();
         }
     }
 }

@@ -82,8 +82,8 @@ namespace IPConfig
             textBoxDatabaseFileName.Text = options.IPDatabaseFileName;
             textBoxDatabaseFilePath.Text = options.IPDabaseFilePath;
             textBoxDefaultInterface.Text = options.DefaultInterfaceName;
-            buttonDisabledColor.BackColor = options.DisabledInterfaceTextColor;
-            buttonEnabledColor.BackColor = options.EnabledInterfaceTextColor;
+            buttonDisabledColor.ForeColor = options.DisabledInterfaceTextColor;
+            buttonEnabledColor.ForeColor = options.EnabledInterfaceTextColor;
             checkBoxExpandConnectedNodes.Checked = options.ExpandConnectedNodes;
             checkBoxOnlyConnectedInterfaces.Checked = options.ShowOnlyConnectedInterfaces;
             checkBoxOnlyDefaultInterface.Checked = options.ShowOnlyDefaultInterface;
@@ -113,8 +113,8 @@ namespace IPConfig
             options.IPDatabaseFileName = textBoxDatabaseFileName.Text;
             options.IPDabaseFilePath = textBoxDatabaseFilePath.Text;
             options.DefaultInterfaceName = textBoxDefaultInterface.Text;
-            options.DisabledInterfaceTextColor = buttonDisabledColor.BackColor;
-            options.EnabledInterfaceTextColor = buttonEnabledColor.BackColor;
+            options.DisabledInterfaceTextColor = buttonDisabledColor.ForeColor;
+            options.EnabledInterfaceTextColor = buttonEnabledColor.ForeColor;
             options.ExpandConnectedNodes = checkBoxExpandConnectedNodes.Checked;
             options.ShowOnlyConnectedInterfaces = checkBoxOnlyConnectedInterfaces.Checked;
             options.ShowOnlyDefaultInterface = checkBoxOnlyDefaultInterface.Checked;
@@ -200,10 +200,10 @@ namespace IPConfig
         private void buttonColor_Click(object sender, EventArgs e)
         {
             Button button = (Button)sender;
-            ColorDialog dialog = new ColorDialog() { Color = button.BackColor };
+            ColorDialog dialog = new ColorDialog() { Color = button.ForeColor };
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                button.BackColor = dialog.Color;
+                button.ForeColor = dialog.Color;
             }
         }
     }

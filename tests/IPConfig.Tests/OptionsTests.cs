@@ -30,6 +30,33 @@ namespace IPConfig.Tests
         }
 
         [Fact]
+        public void SplashClosesItself()
+        {
+            About splash = new About(true);
+            splash.Show();
+            TestHost.Pump(() => splash.IsDisposed);
+        }
+
+        [Fact]
+        public void TrayMenuShowsTheWindowAndCloseAsks()
+        {
+            TestHost.NewHost();
+            Settings.Default.minimizeIntoTNA = true;
+            using (MainForm form = TestHost.StartMainForm())
+            using (TestHost.Dialogs dialogs = new TestHost.Dialogs("Cancel"))
+            {
+                Assert.True(TestHost.Get<NotifyIcon>(form, "notifyIcon").Visible);
+                form.ShowInTaskbar = false;
+                TestHost.Call(form, "showToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+                Assert.True(form.ShowInTaskbar);
+                TestHost.Call(form, "exitToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.StartsWith("WinIPConfig is attached to the Taskbar Notification Area.", dialogs.Messages.Single());
+                Assert.False(form.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void CommandLineSwitchStartsHidden()
         {
             Assert.True(new CmdLine(new[] { "IPConfig.exe", "/hidden" }).fStartHidden);
