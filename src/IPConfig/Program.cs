@@ -8,7 +8,6 @@ namespace IPConfig
         [STAThread]
         private static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new MainForm());
         }
     }

@@ -96,6 +96,26 @@ namespace IPConfig.Tests
             }
         }
 
+        [Fact]
+        public void ListIsSortedByAddressAndShownWithPrefixes()
+        {
+            TestHost.NewHost();
+            using (MainForm form = TestHost.StartMainForm())
+            {
+                ListView list = TestHost.Get<ListView>(form, "listViewNetworks");
+                TestHost.AddRow(form, "10.9.8.99", "255.255.255.0", " ");
+                TestHost.Call(form, "networkList_ColumnClick", null, new ColumnClickEventArgs(1));
+                Assert.Equal(new[] { TestHost.Address, "10.9.8.99" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                TestHost.Call(form, "networkList_ColumnClick", null, new ColumnClickEventArgs(1));
+                Assert.Equal(new[] { "10.9.8.99", TestHost.Address }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.True(TestHost.Get<IPConfig>(form, "myIPConfig").configChanged);
+
+                TestHost.Call(form, "showSubnetMaskAsPrefixMenuItem_Click", null, EventArgs.Empty);
+                Assert.True(Properties.Settings.Default.useIpPrefix);
+                Assert.Equal(new[] { 0, 120, 0 }, list.Columns.Cast<ColumnHeader>().Take(3).Select(c => c.Width));
+            }
+        }
+
         [Theory]
         [InlineData("10.0.0.0", "255.255.255.0", false)]
         [InlineData("10.0.0.255", "24", false)]

@@ -67,6 +67,18 @@ namespace IPConfig.Tests
         }
 
         [Fact]
+        public void NodeValueIsCopiedToTheClipboard()
+        {
+            TestHost.NewHost();
+            using (MainForm form = TestHost.StartMainForm())
+            {
+                form.treeViewInterfaces.SelectedNode = TestHost.AdapterNode(form).Nodes[0];
+                TestHost.Call(form, "copyToClipboard_Click", null, EventArgs.Empty);
+                Assert.Equal("0x" + TestHost.Index(TestHost.Ethernet).ToString("x4"), Clipboard.GetText());
+            }
+        }
+
+        [Fact]
         public void GetAdaptersInfoStopsAtTheNamedAdapter()
         {
             TestHost.NewHost();

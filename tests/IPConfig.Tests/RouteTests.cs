@@ -44,6 +44,50 @@ namespace IPConfig.Tests
         }
 
         [Fact]
+        public void ModifiedRouteReplacesTheOldOne()
+        {
+            TestHost.NewHost();
+            using (MainForm form = TestHost.StartMainForm())
+            {
+                using (RouteEditForm edit = new RouteEditForm(false))
+                {
+                    Assert.True(edit.AddRoute("10.50.0.0", "255.255.0.0", TestHost.Gateway, "5", 0, false));
+                }
+                Listed(form, "10.50.0.0/16").Selected = true;
+                using (new TestHost.Dialogs("OK", dialog =>
+                {
+                    ((RouteEditForm)dialog).textBoxMetric.Text = "9";
+                    dialog.AcceptButton.PerformClick();
+                }))
+                {
+                    TestHost.Call(form, "modifyRouteItem_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal(new[] { "9" }, TestHost.Get<ListView>(form, "listViewRoutes").Items.Cast<ListViewItem>()
+                    .Where(i => i.Text == "10.50.0.0/16").Select(i => i.SubItems[4].Text));
+            }
+        }
+
+        [Fact]
+        public void RecentRouteFillsTheDialog()
+        {
+            string folder = TestHost.NewHost();
+            Route earlier = new Route() { address = "10.80.0.0", subnet = "255.255.0.0", nexthop = TestHost.Gateway, metric = "3", persistent = "yes" };
+            new RecentRoutes(Path.Combine(folder, "routes.xml")).Write(new List<Route>() { earlier });
+            using (RouteEditForm edit = new RouteEditForm(false))
+            using (new TestHost.Dialogs("OK", dialog =>
+            {
+                TestHost.Get<ListView>(dialog, "listViewRoutes").Items[0].Selected = true;
+                dialog.AcceptButton.PerformClick();
+            }))
+            {
+                TestHost.Call(edit, "button1_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "10.80.0.0", "255.255.0.0", TestHost.Gateway, "3" },
+                    new[] { edit.textBoxIPDestination.Text, edit.textBoxSubnetMask.Text, edit.textBoxNextHop.Text, edit.textBoxMetric.Text });
+                Assert.True(edit.checkBoxPersistent.Checked);
+            }
+        }
+
+        [Fact]
         public void RouteThatRouteExeRefusesReportsItsText()
         {
             TestHost.NewHost();
