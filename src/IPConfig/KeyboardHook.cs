@@ -42,13 +42,17 @@ namespace IPConfig
         [DllImport("user32.dll")]
         private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
 
-        private sealed class Window : NativeWindow, IDisposable
+        /// <summary>
+        /// A hidden control rather than a NativeWindow: Mono's NativeWindow.DestroyHandle throws,
+        /// while a control destroys its window when it is disposed.
+        /// </summary>
+        private sealed class Window : Control
         {
             public event EventHandler<KeyPressedEventArgs> KeyPressed;
 
             public Window()
             {
-                CreateHandle(new CreateParams() { Caption = string.Empty });
+                CreateHandle();
             }
 
             protected override void WndProc(ref Message m)
@@ -60,11 +64,6 @@ namespace IPConfig
                     int value = (int)m.LParam;
                     KeyPressed(this, new KeyPressedEventArgs((ModifierKeys)(value & 0xFFFF), (Keys)((value >> 16) & 0xFFFF)));
                 }
-            }
-
-            public void Dispose()
-            {
-                DestroyHandle();
             }
         }
 

@@ -68,12 +68,15 @@ namespace IPConfig.Tests
         {
             TestHost.NewHost();
             using (MainForm form = TestHost.StartMainForm())
-            using (TestHost.Dialogs dialogs = new TestHost.Dialogs("OK"))
+            using (TestHost.Dialogs dialogs = new TestHost.Dialogs("OK", options => options.CancelButton.PerformClick()))
             {
                 Settings.Default.enableLaunchInfo = true;
                 TestHost.Call(form, "InitHotKeys");
                 Assert.StartsWith("Failed to register Hotkey (I, Control, Alt)", dialogs.Messages.Single());
                 Assert.False(Settings.Default.enableLaunchInfo);
+                // Options disposes the refused hook before it opens.
+                TestHost.Call(form, "optionsMenuItem_Click", null, EventArgs.Empty);
+                Assert.Single(dialogs.Messages);
             }
         }
 
