@@ -22,6 +22,7 @@ namespace IPConfig
             Assembly assembly = Assembly.GetExecutingAssembly();
             AssemblyTitleAttribute title = (AssemblyTitleAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyTitleAttribute));
             labelName.Text = title != null ? title.Title : assembly.GetName().Name;
+            Text = "About " + labelName.Text;
             labelVersion.Text = "Version " + assembly.GetName().Version;
             if (splash)
             {
@@ -75,7 +76,6 @@ namespace IPConfig
             this.MinimizeBox = false;
             this.Name = "About";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "About WinIPConfig";
             this.ResumeLayout(false);
         }
     }

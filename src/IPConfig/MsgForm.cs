@@ -51,7 +51,7 @@ namespace IPConfig
             this.Name = "MsgForm";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "WinIPConfig";
+            this.Text = "IPConfig";
             this.TopMost = true;
             this.ResumeLayout(false);
         }

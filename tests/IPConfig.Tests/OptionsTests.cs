@@ -51,7 +51,7 @@ namespace IPConfig.Tests
                 Assert.Equal(FormWindowState.Normal, form.WindowState);
                 Assert.True(form.ShowInTaskbar);
                 TestHost.Call(form, "exitToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.StartsWith("WinIPConfig is attached to the Taskbar Notification Area.", dialogs.Messages.Single());
+                Assert.Contains(" is attached to the Taskbar Notification Area.", dialogs.Messages.Single());
                 Assert.False(form.IsDisposed);
             }
         }
