@@ -132,7 +132,7 @@ namespace IPConfig
             myNetworkAdapters = NetworkInterface.GetAllNetworkInterfaces();
             // Invoke is synchronous, so RootNode is already assigned when the next line runs.
             myTreeView.Invoke((MethodInvoker)delegate { RootNode = myTreeView.Nodes.Add(Environment.MachineName); });
-            RootNode.Tag = 0;
+            myTreeView.Invoke((MethodInvoker)delegate { RootNode.Tag = 0; });
             netConnColor = new Color();
             netDisColor = new Color();
             netLabelColor = new Color();
@@ -190,12 +190,12 @@ namespace IPConfig
                            // An up adapter starts with Tag 1. The loop over addresses adds one per
                            // address entry, so an up adapter with two addresses ends with Tag 3. A
                            // down adapter stays at 0.
-                           NewNode.Tag = 1;
+                           myTreeView.Invoke((MethodInvoker)delegate { NewNode.Tag = 1; });
                         }
                         else
                         {
                            netLabelColor = netDisColor;
-                           NewNode.Tag = 0;
+                           myTreeView.Invoke((MethodInvoker)delegate { NewNode.Tag = 0; });
                         }
 
                         // The list item gets the tag before the per-address increments, so it only
@@ -206,37 +206,37 @@ namespace IPConfig
                         // text. Only a default adapter that is up gets underlined.
                         if (NewNode.Text == global::IPConfig.Properties.Settings.Default.defaultInterface && adapter.OperationalStatus == OperationalStatus.Up)
                         {
-                           NewNode.NodeFont = new Font(fnt.Name, fnt.Size, FontStyle.Underline);
+                           myTreeView.Invoke((MethodInvoker)delegate { NewNode.NodeFont = new Font(fnt.Name, fnt.Size, FontStyle.Underline); });
                            myTreeView.Invoke((MethodInvoker)delegate { NewNode.Text += " (default)"; });
                            myViewOnlyDefaultInterface.Enabled = true;
                            global::IPConfig.Properties.Settings.Default.defaultInterfaceValid = true;
                            myLi.Font = new Font(fnt.Name, fnt.Size, FontStyle.Underline);
                         }
-                        NewNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { NewNode.ForeColor = netLabelColor; });
                         if (ipv4IfProperties != null)
                         {
                            // The index is shown as four lowercase hex digits, e.g. index 11
                            // becomes "0x000b".
                            myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("Index: 0x" + ipv4IfProperties.Index.ToString("x4")); });
                            myLi.Text = "0x" + ipv4IfProperties.Index.ToString("x4");
-                           TmpNode.ForeColor = netLabelColor;
+                           myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         }
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("Name: " + adapter.Name); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("Description: " + adapter.Description); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("GUID: " + adapter.Id); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("Adapter Type: " + adapter.NetworkInterfaceType.ToString()); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("Link Status: " + adapter.OperationalStatus.ToString()); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         // The speed is in bits per second with group separators, e.g. 100000000
                         // becomes "100,000,000".
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("Speed: " + string.Format("{0:0,0}", adapter.Speed)); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("MAC Address: " + myMAC.ToColon(physAddress)); });
-                        TmpNode.ForeColor = netLabelColor;
+                        myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
 
                         // The adapter's Id is placed in AdapterName before the call. The address,
                         // gateway and lease fields read below come from infoBlock after this call.
@@ -251,10 +251,10 @@ namespace IPConfig
                         {
                            if (Convert.ToInt32(TreeIpNode.Parent.Tag) != 0)
                            {
-                              TreeIpNode.Parent.Tag = Convert.ToInt32(TreeIpNode.Parent.Tag) + 1;
+                              myTreeView.Invoke((MethodInvoker)delegate { TreeIpNode.Parent.Tag = Convert.ToInt32(TreeIpNode.Parent.Tag) + 1; });
                            }
                            string tmpIPString = "IP Address ";
-                           if (ipv4IfProperties != null && ipv4IfProperties.IsDhcpEnabled == true)
+                           if (ipv4IfProperties != null && infoBlock.adapterInfo.DhcpEnabled != 0)
                            {
                               tmpIPString += "(by DHCP) :";
                            }
@@ -271,16 +271,16 @@ namespace IPConfig
                               }
                            }
                            myTreeView.Invoke((MethodInvoker)delegate { IPNode = NewNode.Nodes.Add(tmpIPString + infoBlock.IpAddressList2[i].IpAddress.Address); });
-                           IPNode.ForeColor = netLabelColor;
+                           myTreeView.Invoke((MethodInvoker)delegate { IPNode.ForeColor = netLabelColor; });
                            // The compact list shows only the first address.
                            if (i == 0)
                            {
                               myLi.SubItems.Add(infoBlock.IpAddressList2[i].IpAddress.Address);
                            }
                            myTreeView.Invoke((MethodInvoker)delegate { TmpNode = IPNode.Nodes.Add("Subnet mask: " + infoBlock.IpAddressList2[i].IpMask.Address); });
-                           TmpNode.ForeColor = netLabelColor;
+                           myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                            myTreeView.Invoke((MethodInvoker)delegate { TmpNode = IPNode.Nodes.Add("NTE context: " + infoBlock.IpAddressList2[i].Context.ToString()); });
-                           TmpNode.ForeColor = netLabelColor;
+                           myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         }
                         TreeNode GatewayNode = null;
                         for (int i = 0; i < infoBlock.GatewayList2.Count; i++)
@@ -292,7 +292,7 @@ namespace IPConfig
                               tmpStr = "none";
                            }
                            myTreeView.Invoke((MethodInvoker)delegate { GatewayNode = NewNode.Nodes.Add("Default Gateway: " + tmpStr); });
-                           GatewayNode.ForeColor = netLabelColor;
+                           myTreeView.Invoke((MethodInvoker)delegate { GatewayNode.ForeColor = netLabelColor; });
                         }
 
                         if (ipv4IfProperties != null)
@@ -306,21 +306,21 @@ namespace IPConfig
                            else
                               tmpStr += ", not active";
                            myTreeView.Invoke((MethodInvoker)delegate { TmpNode = NewNode.Nodes.Add("APIPA: " + tmpStr); });
-                           TmpNode.ForeColor = netLabelColor;
+                           myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                         }
                         if (ipv4IfProperties != null)
                         {
                            TreeNode DHCPNode = null;
                            TreeNode DNSNode = null;
 
-                           if (ipv4IfProperties.IsDhcpEnabled)
+                           if (infoBlock.adapterInfo.DhcpEnabled != 0)
                            {
                               myTreeView.Invoke((MethodInvoker)delegate { DHCPNode = NewNode.Nodes.Add("DHCP"); });
-                              DHCPNode.ForeColor = netLabelColor;
+                              myTreeView.Invoke((MethodInvoker)delegate { DHCPNode.ForeColor = netLabelColor; });
                               foreach (IPAddress address in adapterIPProperties.DhcpServerAddresses)
                               {
                                  myTreeView.Invoke((MethodInvoker)delegate { TmpNode = DHCPNode.Nodes.Add("DHCP Server: " + address.ToString()); });
-                                 TmpNode.ForeColor = netLabelColor;
+                                 myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                               }
                               // A lease value of 0 is not converted, and no line is added for it.
                               if (infoBlock.adapterInfo.LeaseObtained != 0)
@@ -328,14 +328,14 @@ namespace IPConfig
                                  string myTime;
                                  ConvertDHCPLeaseTime dhcpLease1 = new ConvertDHCPLeaseTime(infoBlock.adapterInfo.LeaseObtained, out myTime);
                                  myTreeView.Invoke((MethodInvoker)delegate { TmpNode = DHCPNode.Nodes.Add("DHCP Lease Obtained: " + myTime); });
-                                 TmpNode.ForeColor = netLabelColor;
+                                 myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                               }
                               if (infoBlock.adapterInfo.LeaseExpires != 0)
                               {
                                  string myTime;
                                  ConvertDHCPLeaseTime dhcpLease2 = new ConvertDHCPLeaseTime(infoBlock.adapterInfo.LeaseExpires, out myTime);
                                  myTreeView.Invoke((MethodInvoker)delegate { TmpNode = DHCPNode.Nodes.Add("DHCP Lease Expires: " + myTime); });
-                                 TmpNode.ForeColor = netLabelColor;
+                                 myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                               }
                               // The DHCP column holds "yes" or "no".
                               myLi.SubItems.Add("yes");
@@ -358,17 +358,17 @@ namespace IPConfig
                                     if (bFirst == false)
                                     {
                                        myTreeView.Invoke((MethodInvoker)delegate { DNSNode = NewNode.Nodes.Add("DNS"); });
-                                       DNSNode.ForeColor = netLabelColor;
+                                       myTreeView.Invoke((MethodInvoker)delegate { DNSNode.ForeColor = netLabelColor; });
                                        string dnsSuffix = adapterIPProperties.DnsSuffix;
                                        if (!string.IsNullOrEmpty(dnsSuffix))
                                        {
                                           myTreeView.Invoke((MethodInvoker)delegate { TmpNode = DNSNode.Nodes.Add("DNS Domain: " + dnsSuffix); });
-                                          TmpNode.ForeColor = netLabelColor;
+                                          myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                                        }
                                     }
                                     bFirst = true;
                                     myTreeView.Invoke((MethodInvoker)delegate { TmpNode = DNSNode.Nodes.Add("DNS Server: " + address.ToString()); });
-                                    TmpNode.ForeColor = netLabelColor;
+                                    myTreeView.Invoke((MethodInvoker)delegate { TmpNode.ForeColor = netLabelColor; });
                                  }
                               }
                            }

@@ -29,7 +29,7 @@ namespace IPConfig
             checkBoxDefineDefaultInterface.Visible = showDefineDefaultInterface;
             foreach (TreeNode node in rootNode.Nodes)
             {
-                string name = node.Text.EndsWith(defaultMark) ? node.Text.Substring(0, node.Text.Length - defaultMark.Length) : node.Text;
+                string name = WithoutDefaultMark(node.Text);
                 listBoxInterfaces.Items.Add(name);
                 if (selectDefaultInterface && name == Settings.Default.defaultInterface)
                 {
@@ -37,6 +37,14 @@ namespace IPConfig
                 }
             }
             buttonOK.Enabled = listBoxInterfaces.SelectedIndex >= 0;
+        }
+
+        /// <summary>
+        /// An adapter's node text without the mark that the tree gives the default interface.
+        /// </summary>
+        internal static string WithoutDefaultMark(string caption)
+        {
+            return caption.EndsWith(defaultMark) ? caption.Substring(0, caption.Length - defaultMark.Length) : caption;
         }
 
         private void InitializeComponent()

@@ -33,17 +33,17 @@ namespace IPConfig
             // 
             this.msg1.Location = new System.Drawing.Point(56, 14);
             this.msg1.Name = "msg1";
-            this.msg1.Size = new System.Drawing.Size(420, 20);
+            this.msg1.Size = new System.Drawing.Size(480, 20);
             // 
             // msg2
             // 
             this.msg2.Location = new System.Drawing.Point(56, 38);
             this.msg2.Name = "msg2";
-            this.msg2.Size = new System.Drawing.Size(420, 20);
+            this.msg2.Size = new System.Drawing.Size(480, 20);
             // 
             // MsgForm
             // 
-            this.ClientSize = new System.Drawing.Size(490, 70);
+            this.ClientSize = new System.Drawing.Size(550, 70);
             this.Controls.Add(this.myIcon);
             this.Controls.Add(this.msg1);
             this.Controls.Add(this.msg2);

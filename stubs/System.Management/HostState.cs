@@ -59,7 +59,8 @@ namespace StandIn
             public List<string> Gateways = new List<string>();
         }
 
-        [DllImport("iphlpapi")]
+        /// <summary>GetAdaptersInfo with the disabled adapters, which WMI lists too.</summary>
+        [DllImport("iphlpapi", EntryPoint = "StandInAdaptersInfo")]
         private static extern int GetAdaptersInfo(IntPtr info, ref int size);
 
         [DllImport("iphlpapi")]

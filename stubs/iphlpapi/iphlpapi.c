@@ -275,13 +275,17 @@ static int is_default_route(struct route *r, DWORD index)
     return r->index == index && r->dest == 0 && r->mask == 0;
 }
 
-DWORD GetAdaptersInfo(IP_ADAPTER_INFO *info, uint32_t *size)
+/* The adapters, with the disabled ones when all is set. */
+static DWORD adapters_info(IP_ADAPTER_INFO *info, uint32_t *size, int all)
 {
     if (!size) return ERROR_INVALID_PARAMETER;
     if (!load_state()) return ERROR_NO_DATA;
-    if (st.nadapters == 0) return finish(ERROR_NO_DATA, 0);
-    uint32_t needed = st.nadapters * sizeof(IP_ADAPTER_INFO);
+    int listed = 0;
+    for (int i = 0; i < st.nadapters; i++) listed += all || st.adapters[i].enabled;
+    if (listed == 0) return finish(ERROR_NO_DATA, 0);
+    uint32_t needed = listed * sizeof(IP_ADAPTER_INFO);
     for (int i = 0; i < st.nadapters; i++) {
+        if (!all && !st.adapters[i].enabled) continue;
         int addresses = 0, gateways = 0;
         for (int k = 0; k < st.naddresses; k++) addresses += st.addresses[k].index == st.adapters[i].index;
         for (int k = 0; k < st.nroutes; k++) gateways += is_default_route(&st.routes[k], st.adapters[i].index);
@@ -292,11 +296,12 @@ DWORD GetAdaptersInfo(IP_ADAPTER_INFO *info, uint32_t *size)
         return finish(ERROR_BUFFER_OVERFLOW, 0);
     }
     memset(info, 0, needed);
-    IP_ADDR_STRING *extra = (IP_ADDR_STRING *)(info + st.nadapters);
-    for (int i = 0; i < st.nadapters; i++) {
+    IP_ADDR_STRING *extra = (IP_ADDR_STRING *)(info + listed);
+    for (int i = 0, n = 0; i < st.nadapters; i++) {
         struct adapter *ad = &st.adapters[i];
-        IP_ADAPTER_INFO *out = &info[i];
-        out->Next = i + 1 < st.nadapters ? &info[i + 1] : NULL;
+        if (!all && !ad->enabled) continue;
+        IP_ADAPTER_INFO *out = &info[n++];
+        out->Next = n < listed ? &info[n] : NULL;
         out->ComboIndex = out->Index = ad->index;
         snprintf(out->AdapterName, sizeof out->AdapterName, "%s", ad->name);
         snprintf(out->Description, sizeof out->Description, "%s", ad->name);
@@ -332,6 +337,18 @@ DWORD GetAdaptersInfo(IP_ADAPTER_INFO *info, uint32_t *size)
         set_addr_string(&out->SecondaryWinsServer, 0, 0, 0);
     }
     return finish(0, 0);
+}
+
+/* A disabled adapter is left out, as on Windows. */
+DWORD GetAdaptersInfo(IP_ADAPTER_INFO *info, uint32_t *size)
+{
+    return adapters_info(info, size, 0);
+}
+
+/* Not part of the Windows API: every adapter, for the WMI stand-in, which also lists disabled ones. */
+DWORD StandInAdaptersInfo(IP_ADAPTER_INFO *info, uint32_t *size)
+{
+    return adapters_info(info, size, 1);
 }
 
 static int by_address(const void *a, const void *b)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using IPConfig.WMIClasses;
 using Xunit;
@@ -71,15 +72,36 @@ namespace IPConfig.Tests
         public void LeaseRenewalNeedsDhcp()
         {
             TestHost.NewHost();
-            WMIRenewDHCPLease renew = new WMIRenewDHCPLease(TestHost.Caption);
-            renew.Renew();
-            Assert.Equal(100u, renew.Result);
-            Assert.Equal("DHCP not enabled on adapter", new WMIReturnMsg().ToMsg(renew.Result));
+            Properties.Settings.Default.defaultInterface = TestHost.Caption;
+            using (MainForm form = TestHost.StartMainForm())
+            using (TestHost.Dialogs dialogs = new TestHost.Dialogs("Yes"))
+            {
+                // The default adapter's node text ends in the mark, which the WMI classes drop.
+                form.treeViewInterfaces.SelectedNode = TestHost.AdapterNode(form);
+                Assert.Equal(TestHost.Caption + " (default)", form.treeViewInterfaces.SelectedNode.Text);
+                TestHost.Call(form, "myRenewDHCPLease");
+                Assert.Contains("\" DHCP renew failed", dialogs.Messages.Last());
+                Assert.False((bool)TestHost.Call(form, "IsIPByDHCP"));
 
-            new WMIConfigureInterface(TestHost.Caption).ReconfigureDHCP();
-            renew = new WMIRenewDHCPLease(TestHost.Caption);
-            renew.Renew();
-            Assert.Equal(0u, renew.Result);
+                TestHost.Call(form, "IPbyDHCP_Click", null, EventArgs.Empty);
+                Assert.EndsWith("\" done.", dialogs.Messages.Last());
+                form.FillInterfaceTree();
+                TestHost.WaitForFill(form);
+                TreeNode adapter = TestHost.AdapterNode(form);
+                Assert.Contains(adapter.Nodes.Cast<TreeNode>(), n => n.Text == "IP Address (by DHCP) :" + TestHost.Address);
+                TreeNode dhcp = adapter.Nodes.Cast<TreeNode>().Single(n => n.Text == "DHCP");
+                Assert.Equal(new[] { "DHCP Lease Obtained", "DHCP Lease Expires" }, dhcp.Nodes.Cast<TreeNode>().Select(n => n.Text.Substring(0, n.Text.IndexOf(':'))));
+                ListViewItem compact = TestHost.Get<ListView>(form, "listViewCInterfaces").Items.Cast<ListViewItem>().Single(i => i.SubItems[3].Text == TestHost.Caption);
+                Assert.Equal("yes", compact.SubItems[2].Text);
+
+                form.treeViewInterfaces.SelectedNode = adapter;
+                Assert.True((bool)TestHost.Call(form, "IsIPByDHCP"));
+                long obtained = HostAdapter().adapterInfo.LeaseObtained;
+                Thread.Sleep(1100);
+                TestHost.Call(form, "myRenewDHCPLease");
+                Assert.EndsWith("\" DHCP renew done.", dialogs.Messages.Last());
+                Assert.True(HostAdapter().adapterInfo.LeaseObtained > obtained);
+            }
         }
 
         [Fact]
@@ -104,6 +126,10 @@ namespace IPConfig.Tests
             Assert.False(configure.ReconfigureStatic());
             Assert.Equal(94u, configure.Result);
             Assert.Equal(new[] { TestHost.Address + "/255.255.255.0" }, Addresses(HostAdapter()));
+            // The tree marks the default adapter's caption.
+            configure = new WMIConfigureInterface(TestHost.Caption + " (default)") { IPAddress = "10.8.8.8", SubnetMask = "255.255.255.0" };
+            Assert.True(configure.ReconfigureStatic());
+            Assert.Equal(new[] { "10.8.8.8/255.255.255.0" }, Addresses(HostAdapter()));
         }
 
         [Fact]

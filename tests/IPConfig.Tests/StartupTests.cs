@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using IPConfig.Properties;
 using Xunit;
@@ -19,6 +20,7 @@ namespace IPConfig.Tests
                 Assert.Contains(adapter.Nodes.Cast<TreeNode>(), n => n.Text == "Default Gateway: " + TestHost.Gateway);
                 Assert.Equal(TestHost.Address, TestHost.Get<ToolStripStatusLabel>(form, "iPAddressLabel").Text);
                 Assert.Equal("0.0.0.0/0", TestHost.Get<ListView>(form, "listViewRoutes").Items[0].Text);
+                Assert.Equal(NetworkInterface.GetAllNetworkInterfaces().Length, TestHost.Get<ListView>(form, "listViewCInterfaces").Items.Count);
             }
         }
 

@@ -29,7 +29,7 @@ namespace IPConfig.WMIClasses
 
         public WMIConfigureInterface(string InterfaceCaption)
         {
-            myInterfaceCaption = InterfaceCaption;
+            myInterfaceCaption = InterfaceSelectorForm.WithoutDefaultMark(InterfaceCaption);
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace IPConfig.WMIClasses
 
         public WMINetworkAdapter(string InterfaceCaption)
         {
-            myInterfaceCaption = InterfaceCaption;
+            myInterfaceCaption = InterfaceSelectorForm.WithoutDefaultMark(InterfaceCaption);
         }
 
         /// <summary>

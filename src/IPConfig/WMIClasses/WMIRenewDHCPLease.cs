@@ -273,11 +273,12 @@ namespace IPConfig.WMIClasses
 
         /// <summary>
         /// The caption must end in twelve MAC characters followed by one closing character, with
-        /// two characters before the MAC that are dropped. See the parsing in myRenew.
+        /// two characters before the MAC that are dropped. See the parsing in myRenew. The tree's
+        /// default mark after it is dropped first.
         /// </summary>
         public WMIRenewDHCPLease(string InterfaceCaption)
         {
-            myInterfaceCaption = InterfaceCaption;
+            myInterfaceCaption = InterfaceSelectorForm.WithoutDefaultMark(InterfaceCaption);
         }
 
         /// <summary>
