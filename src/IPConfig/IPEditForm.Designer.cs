@@ -66,7 +66,7 @@ namespace IPConfig
             this.textBoxIPAddress.Enter += new System.EventHandler(this.control_Enter);
             this.textBoxIPAddress.MouseEnter += new System.EventHandler(this.control_Enter);
             this.textBoxIPAddress.MouseLeave += new System.EventHandler(this.control_Leave);
-            this.textBoxIPAddress.TextChanged += new System.EventHandler(this.addressOrMask_Changed);
+            this.textBoxIPAddress.TextChanged += new System.EventHandler(this.value_Changed);
             // 
             // label2
             // 
@@ -86,7 +86,7 @@ namespace IPConfig
             this.textBoxSubnetMask.Enter += new System.EventHandler(this.control_Enter);
             this.textBoxSubnetMask.MouseEnter += new System.EventHandler(this.control_Enter);
             this.textBoxSubnetMask.MouseLeave += new System.EventHandler(this.control_Leave);
-            this.textBoxSubnetMask.TextChanged += new System.EventHandler(this.addressOrMask_Changed);
+            this.textBoxSubnetMask.TextChanged += new System.EventHandler(this.value_Changed);
             this.textBoxSubnetMask.Leave += new System.EventHandler(this.textBoxSubnetMask_Leave);
             // 
             // label3
@@ -106,6 +106,7 @@ namespace IPConfig
             this.comboBoxDefaultGateway.Enter += new System.EventHandler(this.control_Enter);
             this.comboBoxDefaultGateway.MouseEnter += new System.EventHandler(this.control_Enter);
             this.comboBoxDefaultGateway.MouseLeave += new System.EventHandler(this.control_Leave);
+            this.comboBoxDefaultGateway.TextChanged += new System.EventHandler(this.value_Changed);
             // 
             // label4
             // 
@@ -125,6 +126,7 @@ namespace IPConfig
             this.textBoxGatewayMetric.Enter += new System.EventHandler(this.control_Enter);
             this.textBoxGatewayMetric.MouseEnter += new System.EventHandler(this.control_Enter);
             this.textBoxGatewayMetric.MouseLeave += new System.EventHandler(this.control_Leave);
+            this.textBoxGatewayMetric.TextChanged += new System.EventHandler(this.value_Changed);
             // 
             // label5
             // 
@@ -144,6 +146,7 @@ namespace IPConfig
             this.textBoxIPMetric.Enter += new System.EventHandler(this.control_Enter);
             this.textBoxIPMetric.MouseEnter += new System.EventHandler(this.control_Enter);
             this.textBoxIPMetric.MouseLeave += new System.EventHandler(this.control_Leave);
+            this.textBoxIPMetric.TextChanged += new System.EventHandler(this.value_Changed);
             // 
             // label6
             // 
@@ -163,6 +166,7 @@ namespace IPConfig
             this.textBoxDNS.Enter += new System.EventHandler(this.control_Enter);
             this.textBoxDNS.MouseEnter += new System.EventHandler(this.control_Enter);
             this.textBoxDNS.MouseLeave += new System.EventHandler(this.control_Leave);
+            this.textBoxDNS.TextChanged += new System.EventHandler(this.value_Changed);
             // 
             // label7
             // 

@@ -1,6 +1,7 @@
 namespace IPConfig
 {
     using System;
+    using System.Globalization;
     using System.Security.Cryptography;
     using System.Text;
     using System.Windows.Forms;
@@ -8,7 +9,8 @@ namespace IPConfig
 
     /// <summary>
     /// Edits one IP configuration. OK is enabled only for a unicast address with a valid mask that
-    /// is neither the network nor the broadcast address of that mask.
+    /// is neither the network nor the broadcast address of that mask, a gateway and a DNS server
+    /// that are empty or unicast addresses, and metrics that the reconfiguration can read.
     /// </summary>
     public partial class IPEditForm : Form
     {
@@ -83,14 +85,39 @@ namespace IPConfig
         }
 
         /// <summary>
+        /// A unicast address of four dotted numbers (IPAddress.TryParse also takes short forms
+        /// such as "10.1"), or, where empty is allowed, blank text.
+        /// </summary>
+        private static bool IsUnicastAddress(string text, bool emptyAllowed)
+        {
+            text = text.Trim();
+            if (text.Length == 0)
+            {
+                return emptyAllowed;
+            }
+            string[] parts = text.Split('.');
+            return parts.Length == 4 && Array.TrueForAll(parts, part => byte.TryParse(part, NumberStyles.None, CultureInfo.InvariantCulture, out _))
+                && new pkIPAddress(text).IsUCast();
+        }
+
+        /// <summary>
+        /// A metric as ConfigureStatic converts it, a number from 0 to 65535, or blank text where
+        /// empty is allowed.
+        /// </summary>
+        private static bool IsMetric(string text, bool emptyAllowed)
+        {
+            return text.Trim().Length == 0 ? emptyAllowed : ushort.TryParse(text, out _);
+        }
+
+        /// <summary>
         /// Offers the lowest and highest host addresses of the network as gateways and enables OK
-        /// for a valid address and mask.
+        /// for a valid address and mask, gateway, DNS server and metrics.
         /// </summary>
         private void CheckValues()
         {
             pkIPAddress address = new pkIPAddress(textBoxIPAddress.Text.Trim());
             pkIPAddress mask;
-            bool valid = TryGetSubnetMask(out mask) && address.IsUCast();
+            bool valid = TryGetSubnetMask(out mask) && IsUnicastAddress(textBoxIPAddress.Text, false);
             string gateway = comboBoxDefaultGateway.Text;
             comboBoxDefaultGateway.Items.Clear();
             if (valid && mask.ToPrefix() < 31)
@@ -101,10 +128,11 @@ namespace IPConfig
                 comboBoxDefaultGateway.Items.Add(new pkIPAddress(network.GetBcAddress().ToInt32() - 1).ToString());
             }
             comboBoxDefaultGateway.Text = gateway;
-            buttonOK.Enabled = valid;
+            buttonOK.Enabled = valid && IsUnicastAddress(gateway, true) && IsUnicastAddress(textBoxDNS.Text, true)
+                && IsMetric(textBoxGatewayMetric.Text, false) && IsMetric(textBoxIPMetric.Text, true);
         }
 
-        private void addressOrMask_Changed(object sender, EventArgs e)
+        private void value_Changed(object sender, EventArgs e)
         {
             CheckValues();
         }

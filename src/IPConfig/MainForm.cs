@@ -2548,6 +2548,7 @@ namespace IPConfig
                     doublesCount++;
                 }
             }
+            addIPItemsToMenu();
             reader.Close();
             string message = "Import finished: (" + importedCount.ToString() + " records). " + doublesCount.ToString() + " doubles ignored.";
             MessageBox.Show(message, "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -2604,6 +2605,11 @@ namespace IPConfig
         optionsForm.LoadOptions();
         if (optionsForm.ShowDialog() == DialogResult.OK && optionsForm.ConfigChanged)
         {
+            myIPConfig.configChanged |= MyIfTree.configChanged;
+            if (!myIPConfig.Write())
+            {
+                MessageBox.Show(myIPConfig.ErrorMsg, "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
             ActivateOptions();
             string[] databasePath = new string[] { Settings.Default.iPDatabaseFilePath, Settings.Default.iPDatabaseFileName };
             myIPConfig.IPConfigurationFile = Path.Combine(databasePath);
@@ -3352,6 +3358,7 @@ namespace IPConfig
                 // The list is flagged as changed, so the new order counts as an edit.
                 listViewNetworks.Sort();
                 myIPConfig.configChanged = true;
+                addIPItemsToMenu();
             }
         }
         catch (Exception ex)

@@ -57,6 +57,7 @@ namespace IPConfig.Tests
                 Assert.Equal("Import finished: (1 records). 1 doubles ignored.", dialogs.Messages.Single());
                 ListViewItem imported = TestHost.Get<ListView>(form, "listViewNetworks").Items.Cast<ListViewItem>().Single(i => i.Text == "10.5.0.7");
                 Assert.Equal(new[] { "10.5.0.7", "10.5.0.7/24", "255.255.255.0", "10.5.0.1", "1", "1", " ", "first" }, Columns(imported));
+                Assert.Contains(TestHost.Get<ToolStripMenuItem>(form, "staticIP").DropDownItems.Cast<ToolStripItem>(), entry => entry.Text == "10.5.0.7 255.255.255.0");
 
                 File.Delete(Path.Combine(folder, "ipconfig.cfg"));
                 TestHost.Call(form, "importMenuItem_Click", null, EventArgs.Empty);
@@ -97,6 +98,26 @@ namespace IPConfig.Tests
         }
 
         [Fact]
+        public void UnsavedRowOutlastsOptions()
+        {
+            string file = Path.Combine(TestHost.NewHost(), Properties.Settings.Default.iPDatabaseFileName);
+            using (MainForm form = TestHost.StartMainForm())
+            using (new TestHost.Dialogs("OK", options =>
+            {
+                TestHost.Get<CheckBox>(options, "checkBoxShowCompactView").Checked = !Properties.Settings.Default.showCompactView;
+                options.AcceptButton.PerformClick();
+            }))
+            {
+                // A row accepted from the tree's offer, which marks the fill as changed.
+                TestHost.AddRow(form, "10.9.8.99", "255.255.255.0", " ");
+                TestHost.Get<FillIfTree>(form, "MyIfTree").configChanged = true;
+                TestHost.Call(form, "optionsMenuItem_Click", null, EventArgs.Empty);
+                Assert.Contains("10.9.8.99", TestHost.Get<ListView>(form, "listViewNetworks").Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Contains("10.9.8.99", File.ReadAllText(file));
+            }
+        }
+
+        [Fact]
         public void ListIsSortedByAddressAndShownWithPrefixes()
         {
             TestHost.NewHost();
@@ -109,6 +130,10 @@ namespace IPConfig.Tests
                 TestHost.Call(form, "networkList_ColumnClick", null, new ColumnClickEventArgs(1));
                 Assert.Equal(new[] { "10.9.8.99", TestHost.Address }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.True(TestHost.Get<IPConfig>(form, "myIPConfig").configChanged);
+                // Each entry of the adapter menu still names the row that it selects.
+                ToolStripItem[] entries = TestHost.Get<ToolStripMenuItem>(form, "staticIP").DropDownItems.Cast<ToolStripItem>().ToArray();
+                Assert.Equal(2, entries.Length);
+                Assert.All(entries, entry => Assert.StartsWith(list.Items[(int)entry.Tag].Text + " ", entry.Text));
 
                 TestHost.Call(form, "showSubnetMaskAsPrefixMenuItem_Click", null, EventArgs.Empty);
                 Assert.True(Properties.Settings.Default.useIpPrefix);
@@ -121,13 +146,26 @@ namespace IPConfig.Tests
         [InlineData("10.0.0.255", "24", false)]
         [InlineData("10.0.0.5", "33", false)]
         [InlineData("", "24", false)]
+        [InlineData("10.1", "24", false)]
         [InlineData("10.0.0.5", "24", true)]
-        public void EditDialogEnablesOkOnlyForAHostAddressWithAMask(string address, string mask, bool valid)
+        [InlineData("10.0.0.5", "24", false, "textBoxDNS", "999.1.1.1", "10.0.0.53")]
+        [InlineData("10.0.0.5", "24", false, "comboBoxDefaultGateway", "not-an-ip", "")]
+        [InlineData("10.0.0.5", "24", false, "textBoxGatewayMetric", "abc", "10")]
+        [InlineData("10.0.0.5", "24", false, "textBoxIPMetric", "65536", "")]
+        public void EditDialogEnablesOkOnlyForAHostAddressWithAMask(string address, string mask, bool valid, string field = null, string value = null, string mended = null)
         {
             using (IPEditForm edit = new IPEditForm(true))
             {
                 edit.textBoxIPAddress.Text = address;
                 edit.textBoxSubnetMask.Text = mask;
+                if (field != null)
+                {
+                    Control control = TestHost.Get<Control>(edit, field);
+                    control.Text = value;
+                    Assert.Equal(valid, edit.AcceptButton is Button wrong && wrong.Enabled);
+                    control.Text = mended;
+                    valid = true;
+                }
                 Assert.Equal(valid, edit.AcceptButton is Button ok && ok.Enabled);
                 if (valid)
                 {
