@@ -72,6 +72,11 @@ namespace IPConfig.Tests
         public void LeaseRenewalNeedsDhcp()
         {
             TestHost.NewHost();
+            WMIRenewDHCPLease renew = new WMIRenewDHCPLease(TestHost.Caption);
+            renew.Renew();
+            Assert.Equal(100u, renew.Result);
+            Assert.Equal("DHCP not enabled on adapter", new WMIReturnMsg().ToMsg(renew.Result));
+
             Properties.Settings.Default.defaultInterface = TestHost.Caption;
             using (MainForm form = TestHost.StartMainForm())
             using (TestHost.Dialogs dialogs = new TestHost.Dialogs("Yes"))
@@ -79,8 +84,6 @@ namespace IPConfig.Tests
                 // The default adapter's node text ends in the mark, which the WMI classes drop.
                 form.treeViewInterfaces.SelectedNode = TestHost.AdapterNode(form);
                 Assert.Equal(TestHost.Caption + " (default)", form.treeViewInterfaces.SelectedNode.Text);
-                TestHost.Call(form, "myRenewDHCPLease");
-                Assert.Contains("\" DHCP renew failed", dialogs.Messages.Last());
                 Assert.False((bool)TestHost.Call(form, "IsIPByDHCP"));
 
                 TestHost.Call(form, "IPbyDHCP_Click", null, EventArgs.Empty);
