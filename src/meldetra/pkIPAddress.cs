@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using System.Net;
+using System.Net.Sockets;
 
 namespace meldetra
 {
@@ -109,13 +110,14 @@ namespace meldetra
         public pkIPAddress(string addressString)
         {
             // On failure TryParse leaves myIPAddress null, and ToInt32 and ToString then throw, so
-            // check isValid first.
-            myIsValid = IPAddress.TryParse(addressString, out myIPAddress);
+            // check isValid first. An IPv6 address parses but is not valid here.
+            myIsValid = IPAddress.TryParse(addressString, out myIPAddress) && myIPAddress.AddressFamily == AddressFamily.InterNetwork;
         }
 
         public pkIPAddress(pkIPAddress ipAddress)
         {
             myIPAddress = IPAddress.Parse(ipAddress.ToString());
+            myIsValid = ipAddress.isValid;
         }
 
         public pkIPAddress(IPAddress ipAddress)
@@ -138,13 +140,13 @@ namespace meldetra
         // define operator ==
         public static bool operator ==(pkIPAddress a, pkIPAddress b)
         {
-            // Equality is by the 32-bit value, the same as Equals and GetHashCode.
-            return a.ToInt32() == b.ToInt32();
+            // Equality is by the 32-bit value, the same as Equals and GetHashCode; null equals only null.
+            return Equals(a, b);
         }
         //define operator !=
         public static bool operator !=(pkIPAddress a, pkIPAddress b)
         {
-            return !(a.ToInt32() == b.ToInt32());
+            return !Equals(a, b);
         }
 
         //Needs to be overloaded in order to compare objects by value

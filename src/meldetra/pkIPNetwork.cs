@@ -34,6 +34,7 @@ namespace meldetra
 
             // With a /32 mask the network address equals the address itself.
             myNetworkAddress = new pkIPAddress(myIPAddress.ToInt32() & mySubnetMask.ToInt32());
+            myIsValid = true;
         }
 
         // construct from two int values
@@ -94,7 +95,7 @@ namespace meldetra
                         // expects.
                         mySubnetMask = new pkIPAddress((int)fromPrefix(tPrefix));
                         myNetworkAddress = new pkIPAddress(myIPAddress.ToInt32() & mySubnetMask.ToInt32());
-                        myIsValid = myIPAddress.isValid && mySubnetMask.isValid;
+                        myIsValid = myIPAddress.isValid && mySubnetMask.isValid && tPrefix >= 0 && tPrefix <= 32;
                     }
                     else myIsValid = false;
                 }

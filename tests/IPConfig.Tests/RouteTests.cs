@@ -152,6 +152,10 @@ namespace IPConfig.Tests
                 edit.textBoxNextHop.Text = TestHost.Gateway;
                 TestHost.Call(edit, "textBoxNextHop_Leave", null, EventArgs.Empty);
                 Assert.Equal("Nexthop address must not belong to route network.", dialogs.Messages.Single());
+                // Only an IPv4 next hop enables Ok.
+                edit.textBoxNextHop.Text = "fe80::1";
+                TestHost.Call(edit, "textBoxNextHop_Leave", null, EventArgs.Empty);
+                Assert.False(TestHost.Get<Button>(edit, "buttonOK").Enabled);
             }
         }
     }
