@@ -12,7 +12,8 @@ namespace System.Management
     {
     }
 
-    public class ManagementBaseObject
+    /// <summary>The stand-in holds nothing to release, so Dispose does nothing.</summary>
+    public class ManagementBaseObject : IDisposable
     {
         private readonly Dictionary<string, object> properties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
@@ -22,9 +23,13 @@ namespace System.Management
             get { object value; return properties.TryGetValue(propertyName, out value) ? value : null; }
             set { properties[propertyName] = value; }
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> instances;
 
@@ -37,9 +42,13 @@ namespace System.Management
         {
             return instances.GetEnumerator();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string className;
 
@@ -59,6 +68,10 @@ namespace System.Management
                 }
             }
             return new ManagementObjectCollection(instances);
+        }
+
+        public void Dispose()
+        {
         }
     }
 

@@ -115,7 +115,10 @@ namespace IPConfig.Tests
             new WMINetworkAdapter(TestHost.Caption).SetAdapterStatus(WMINetworkAdapter.Disable);
             helper.MyGetIpv4AddrTable();
             Assert.DoesNotContain(TestHost.Address, helper.IPAddressList.Cast<string>());
-            new WMINetworkAdapter(TestHost.Caption).SetAdapterStatus(WMINetworkAdapter.Enable);
+            // An adapter named by its WMI index instead of the caption.
+            WMINetworkAdapter byIndex = new WMINetworkAdapter((uint)TestHost.Index(TestHost.Ethernet));
+            byIndex.SetAdapterStatus(WMINetworkAdapter.Enable);
+            Assert.False(byIndex.Error);
             helper.MyGetIpv4AddrTable();
             Assert.Contains(TestHost.Address, helper.IPAddressList.Cast<string>());
         }

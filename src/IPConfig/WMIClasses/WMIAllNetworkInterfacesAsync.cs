@@ -84,7 +84,13 @@ namespace IPConfig.WMIClasses
                 (object o, RunWorkerCompletedEventArgs args) =>
                     {
                         // RunWorkerCompleted fires even when DoWork ended in an exception, so
-                        // Ready alone does not mean the lists are complete.
+                        // Ready alone does not mean the lists are complete; such an exception
+                        // sets Error.
+                        if (args.Error != null)
+                        {
+                            myErrorMsg = args.Error.Message;
+                            myError = true;
+                        }
                         this.Ready = true;
                         return;
                     });

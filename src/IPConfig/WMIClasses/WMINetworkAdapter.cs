@@ -7,7 +7,7 @@ namespace IPConfig.WMIClasses
 {
     /// <summary>
     /// Switches one network adapter on or off through Win32_NetworkAdapter, matched by the same
-    /// caption format as WMIRenewDHCPLease.
+    /// caption format as WMIRenewDHCPLease or by its WMI Index.
     /// </summary>
     public class WMINetworkAdapter : WMIErrorhandler
     {
@@ -35,8 +35,8 @@ namespace IPConfig.WMIClasses
         public bool NetEnabled;
 
         /// <summary>
-        /// This leaves the caption null, so SetAdapterStatus on such an instance throws a
-        /// NullReferenceException before any adapter is touched.
+        /// Such an instance has no caption, so SetAdapterStatus matches the adapter by its WMI
+        /// Index instead.
         /// </summary>
         public WMINetworkAdapter(uint Index)
         {
@@ -49,8 +49,8 @@ namespace IPConfig.WMIClasses
         }
 
         /// <summary>
-        /// The parameter hides the Enable constant: true enables and false disables. The Enable or
-        /// Disable return code is not kept, and only exceptions set Error.
+        /// The parameter hides the Enable constant: true enables and false disables. A nonzero
+        /// Enable or Disable return code sets Error, as exceptions do.
         /// </summary>
         public void SetAdapterStatus(bool Enable)
         {
@@ -59,9 +59,9 @@ namespace IPConfig.WMIClasses
             ManagementObjectCollection myMOcollection = myManagementClass.GetInstances();
 
             FormatMAC MACFormat = new FormatMAC();
-            string myColonFormat = MACFormat.ToColon(myInterfaceCaption.Substring(myInterfaceCaption.Length - 13, 12));
+            string myColonFormat = myInterfaceCaption == null ? null : MACFormat.ToColon(myInterfaceCaption.Substring(myInterfaceCaption.Length - 13, 12));
 
-            string tmpIF = myInterfaceCaption.Substring(0, myInterfaceCaption.Length - 15);
+            string tmpIF = myInterfaceCaption == null ? null : myInterfaceCaption.Substring(0, myInterfaceCaption.Length - 15);
 
             string s, s1;
 
@@ -76,7 +76,7 @@ namespace IPConfig.WMIClasses
                     // Drops the first 11 caption characters, as in WMIRenewDHCPLease. A shorter
                     // caption throws and is recorded, and the loop moves on.
                     s = s.Substring(11, s.Length - 11);
-                    if ((tmpIF.IndexOf(s) != -1) && (s1.Equals(myColonFormat)))
+                    if (myInterfaceCaption == null ? (uint)myManagementObject["Index"] == myAdapterIndex : (tmpIF.IndexOf(s) != -1) && (s1.Equals(myColonFormat)))
                     {
 
                         if (Enable)
@@ -91,6 +91,11 @@ namespace IPConfig.WMIClasses
                                                                          null);
 
                             uint res = (uint)outputArgs["returnValue"];
+                            if (res != 0)
+                            {
+                                myErrorMsg = new WMIReturnMsg().ToMsg(res);
+                                myError = true;
+                            }
                         }
                         else
                         {
@@ -104,6 +109,11 @@ namespace IPConfig.WMIClasses
                                                                          null);
 
                             uint res = (uint)outputArgs1["returnValue"];
+                            if (res != 0)
+                            {
+                                myErrorMsg = new WMIReturnMsg().ToMsg(res);
+                                myError = true;
+                            }
                         }
 
                     }
@@ -113,7 +123,10 @@ namespace IPConfig.WMIClasses
                     myErrorMsg = e.Message;
                     myError = true;
                 }
+                myManagementObject.Dispose();
             }
+            myMOcollection.Dispose();
+            myManagementClass.Dispose();
         }
     }
 }

@@ -246,7 +246,10 @@ namespace IPConfig.WMIClasses
                         myError = true;
                     }
                 }
+                objMO.Dispose();
             }
+            myCOL.Dispose();
+            myMGMT.Dispose();
         }
     }
 }

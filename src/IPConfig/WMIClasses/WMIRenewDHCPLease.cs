@@ -14,13 +14,12 @@ namespace IPConfig.WMIClasses
     public class WMIReturnMsg
     {
         /// <summary>
-        /// Returned only until a known code has been mapped. After that, an unknown code returns
-        /// the previous message instead.
+        /// The text for a code that is not listed.
         /// </summary>
         private string myMsg = "other";
 
         /// <summary>
-        /// Codes not listed, such as 99 or anything above 100, leave myMsg unchanged.
+        /// Codes not listed, such as 99 or anything above 100, give "other".
         /// </summary>
         public string ToMsg(uint Code)
         {
@@ -178,13 +177,15 @@ namespace IPConfig.WMIClasses
                     // DHCP not enabled on adapter 
                     myMsg = "DHCP not enabled on adapter";
                     break;
+                default:
+                    myMsg = "other";
+                    break;
             }
             return myMsg;
         }
 
         /// <summary>
-        /// Accepts 0 to 12. Any other value returns whatever the last call to either method set, or
-        /// "other" on a fresh instance.
+        /// Accepts 0 to 12. Any other value gives "other".
         /// </summary>
         public string NetConnectionStatusToMsg(ushort Code)
         {
@@ -228,6 +229,9 @@ namespace IPConfig.WMIClasses
                     break;
                 case 12:
                     myMsg = "Credentials required";
+                    break;
+                default:
+                    myMsg = "other";
                     break;
             }
             return myMsg;
@@ -382,7 +386,10 @@ namespace IPConfig.WMIClasses
                         myError = true;
                     }
                 }
+                myManagementObject.Dispose();
             }
+            myMOcollection.Dispose();
+            myManagementClass.Dispose();
         }
     }
 }
