@@ -212,6 +212,7 @@ namespace IPConfig
                            global::IPConfig.Properties.Settings.Default.defaultInterfaceValid = true;
                            myLi.Font = new Font(fnt.Name, fnt.Size, FontStyle.Underline);
                         }
+                        fnt.Dispose();
                         myTreeView.Invoke((MethodInvoker)delegate { NewNode.ForeColor = netLabelColor; });
                         if (ipv4IfProperties != null)
                         {
@@ -406,10 +407,11 @@ namespace IPConfig
             ListViewItem mySearchItem = new ListViewItem();
             string TmpIP = infoBlock.IpAddressList2[0].IpAddress.Address;
 
-            // The initial item is overwritten here. A null result means the address was not found.
+            // The initial item is overwritten here. A null result means no row holds exactly this
+            // address in its address column.
             myNetworkListView.Invoke((MethodInvoker)delegate
             {
-               mySearchItem = myNetworkListView.FindItemWithText(infoBlock.IpAddressList2[0].IpAddress.Address.ToString());
+               mySearchItem = myNetworkListView.Items.Count == 0 ? null : myNetworkListView.FindItemWithText(infoBlock.IpAddressList2[0].IpAddress.Address.ToString(), false, 0, false);
             });
 
             if (mySearchItem == null)

@@ -277,8 +277,9 @@ namespace IPConfig
             myIPListString = string.Empty;
             for (int counter = 0; counter < IPAddressList.Count; counter++)
             {
-                if (!IPAddressList[counter].Equals("0.0.0.0")
-                    && !IPAddressList[counter].Equals("127.0.0.1"))
+                // Flag 1 leaves out 0.0.0.0 and flag 2 leaves out 127.0.0.1.
+                if (!((Flags & 1) != 0 && IPAddressList[counter].Equals("0.0.0.0"))
+                    && !((Flags & 2) != 0 && IPAddressList[counter].Equals("127.0.0.1")))
                 {
                     myIPListString += (IPAddressList[counter] + " | ");
                 }

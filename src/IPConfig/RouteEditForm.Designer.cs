@@ -456,7 +456,11 @@ namespace IPConfig
         {
             if (string.IsNullOrEmpty(textBoxMetric.Text.Trim())) textBoxMetric.Text = "1";
             int value = 0;
-            if (!int.TryParse(textBoxMetric.Text.Trim(), out value)) textBoxMetric.Text = "1";
+            if (!int.TryParse(textBoxMetric.Text.Trim(), out value))
+            {
+                textBoxMetric.Text = "1";
+                value = 1;
+            }
             if (value < 1 || value > 9999)
             {
                 MessageBox.Show("Permitted metric values are between 1..9999", "Error",
@@ -542,6 +546,7 @@ namespace IPConfig
                 pkIPAddress theNextHop = new pkIPAddress(textBoxNextHop.Text);
                 buttonOK.Enabled = myRouteDestination.isValid && theNextHop.isValid;
             }
+            recentRoutesForm.Dispose();
         }
 
         private void RouteEditForm_HelpRequested(object sender, HelpEventArgs hlpevent)

@@ -49,11 +49,13 @@ namespace IPConfig
                 // full pipe while we wait for it, and both hang.
                 myErrMsg = myNewProcess.StandardError.ReadToEnd();
                 myNewProcess.WaitForExit();
+                myNewProcess.Close();
                 // Success is judged only by route.exe writing nothing to standard error.
                 return string.IsNullOrEmpty(myErrMsg);
             }
-            catch 
+            catch (Exception e)
             {
+                myErrMsg = e.Message;
                 return false;
             }
         }
