@@ -2116,7 +2116,7 @@ namespace IPConfig
         // NotifyIcon.Text must stay under 64 characters in .NET Framework, so longer text is cut
         // to 60 characters plus "...", 63 in all. Each " | " separator of the label becomes a line
         // break in the tooltip.
-        if (iconText.Length > 64)
+        if (iconText.Length > 63)
         {
             iconText = iconText.Substring(0, 60);
             iconText += "...";
@@ -2379,8 +2379,8 @@ namespace IPConfig
         try
         {
             // The background fill thread is aborted so that it does not run on after the form
-            // closes.
-            if (Params.myFillIfThread != null)
+            // closes; a cancelled close leaves it running.
+            if (Params.myFillIfThread != null && !e.Cancel)
             {
                 Params.myFillIfThread.Abort();
             }
@@ -2486,9 +2486,10 @@ namespace IPConfig
         int importedCount = 0;
         int doublesCount = 0;
         string importFile = Settings.Default.iPDatabaseFilePath + "\\ipconfig.cfg";
+        StreamReader reader = null;
         try
         {
-            StreamReader reader = new StreamReader(importFile);
+            reader = new StreamReader(importFile);
             // Each record is eleven lines. A leader line is consumed by this test, then come
             // comment, address, prefix, mask, gateway and DNS server, then four skipped lines. A
             // record cut short yields null, the next Substring throws and the failure message
@@ -2556,6 +2557,10 @@ namespace IPConfig
         }
         catch (Exception ex)
         {
+            if (reader != null)
+            {
+                reader.Close();
+            }
             MessageBox.Show("Reading of " + importFile + " failed: " + ex.Message, "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
     }
@@ -3005,6 +3010,7 @@ namespace IPConfig
 
     private void contextMenuStripNetworks_Opening(object sender, CancelEventArgs e)
     {
+        configureDefaultInterfaceToolStripMenuItem.Enabled = listViewNetworks.SelectedItems.Count != 0;
         ModifyIPConfig.Enabled = listViewNetworks.SelectedItems.Count != 0;
         DeleteIPConfig.Enabled = listViewNetworks.SelectedItems.Count != 0;
         if (listViewNetworks.SelectedItems.Count > 0)
@@ -3092,27 +3098,28 @@ namespace IPConfig
         }
     }
 
-    private void myRenewDHCPLease()
+    private void myRenewDHCPLease(object caption)
     {
-        WMIRenewDHCPLease renewLease = new WMIRenewDHCPLease(mySelectedNode.Text);
+        WMIRenewDHCPLease renewLease = new WMIRenewDHCPLease((string)caption);
         renewLease.Renew();
         if (renewLease.Result != 0u)
         {
-            MessageBox.Show("Interface \"" + mySelectedNode.Text + "\" DHCP renew failed: " + renewLease.ErrorMsg, "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Interface \"" + caption + "\" DHCP renew failed: " + renewLease.ErrorMsg, "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
         if (!Settings.Default.disableInformationMessages)
         {
-            MessageBox.Show("Interface \"" + mySelectedNode.Text + "\" DHCP renew done.", "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show("Interface \"" + caption + "\" DHCP renew done.", "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
-        FillInterfaceTree();
+        Invoke((MethodInvoker)FillInterfaceTree);
     }
 
     private void renewIP_Click(object sender, EventArgs e)
     {
-        // The renewal runs on its own thread, and the click handler returns at once.
-        Thread renewThread = new Thread(new ThreadStart(myRenewDHCPLease));
-        renewThread.Start();
+        // The renewal runs on its own thread with the caption read here, and the click handler
+        // returns at once; the views are rebuilt on the UI thread.
+        Thread renewThread = new Thread(new ParameterizedThreadStart(myRenewDHCPLease));
+        renewThread.Start(mySelectedNode.Text);
     }
 
     private void treeViewInterfaces_KeyDown(object sender, KeyEventArgs e)
@@ -3605,6 +3612,7 @@ namespace IPConfig
             FlagStartHidden = false;
             ShowInTaskbar = true;
             WindowState = FormWindowState.Normal;
+            base.Show();
             Activate();
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IPConfig.Properties;
 using Xunit;
@@ -50,9 +51,30 @@ namespace IPConfig.Tests
                 TestHost.Call(form, "showToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(FormWindowState.Normal, form.WindowState);
                 Assert.True(form.ShowInTaskbar);
+                // A close that is cancelled leaves a running fill of the tree to finish.
+                form.FillInterfaceTree();
                 TestHost.Call(form, "exitToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Contains(" is attached to the Taskbar Notification Area.", dialogs.Messages.Single());
                 Assert.False(form.IsDisposed);
+                TestHost.WaitForFill(form);
+                Assert.Equal(new[] { TestHost.Address }, TestHost.AddressesShown(form));
+            }
+        }
+
+        [Fact]
+        public void HiddenStartIsShownByAClickOnTheTrayIcon()
+        {
+            TestHost.NewHost();
+            Settings.Default.minimizeIntoTNA = true;
+            using (MainForm form = new MainForm())
+            {
+                // As the /hidden switch leaves it.
+                typeof(MainForm).GetField("FlagStartHidden", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, true);
+                form.Show();
+                Assert.False(form.Visible);
+                TestHost.Call(form, "notifyIcon_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(form.Visible);
+                TestHost.WaitForFill(form);
             }
         }
 

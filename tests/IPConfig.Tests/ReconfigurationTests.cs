@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -101,8 +102,18 @@ namespace IPConfig.Tests
                 Assert.True((bool)TestHost.Call(form, "IsIPByDHCP"));
                 long obtained = HostAdapter().adapterInfo.LeaseObtained;
                 Thread.Sleep(1100);
-                TestHost.Call(form, "myRenewDHCPLease");
-                Assert.EndsWith("\" DHCP renew done.", dialogs.Messages.Last());
+                // The renewal brings a new address; only its own refill of the views shows it, and
+                // that refill runs on the UI thread.
+                Properties.Settings.Default.disableAutoRefresh = true;
+                Properties.Settings.Default.disableInformationMessages = true;
+                new IPHelper().AddIPAddress("10.9.8.60", "255.255.255.0", TestHost.Index(TestHost.Ethernet));
+                ToolStripStatusLabel label = TestHost.Get<ToolStripStatusLabel>(form, "iPAddressLabel");
+                bool offThread = false;
+                label.TextChanged += delegate { offThread |= form.InvokeRequired; };
+                TestHost.Call(form, "renewIP_Click", null, EventArgs.Empty);
+                TestHost.Pump(() => label.Text == TestHost.Address + " | 10.9.8.60");
+                TestHost.WaitForFill(form);
+                Assert.False(offThread);
                 Assert.True(HostAdapter().adapterInfo.LeaseObtained > obtained);
             }
         }
@@ -121,6 +132,24 @@ namespace IPConfig.Tests
             Assert.False(byIndex.Error);
             helper.MyGetIpv4AddrTable();
             Assert.Contains(TestHost.Address, helper.IPAddressList.Cast<string>());
+        }
+
+        [Fact]
+        public void ConfigureFromTheListNeedsARow()
+        {
+            TestHost.NewHost();
+            Properties.Settings.Default.defaultInterface = TestHost.Caption;
+            using (MainForm form = TestHost.StartMainForm())
+            {
+                ListView list = TestHost.Get<ListView>(form, "listViewNetworks");
+                ToolStripMenuItem configure = TestHost.Get<ToolStripMenuItem>(form, "configureDefaultInterfaceToolStripMenuItem");
+                list.SelectedItems.Clear();
+                TestHost.Call(form, "contextMenuStripNetworks_Opening", null, new CancelEventArgs());
+                Assert.False(configure.Enabled);
+                list.Items[0].Selected = true;
+                TestHost.Call(form, "contextMenuStripNetworks_Opening", null, new CancelEventArgs());
+                Assert.True(configure.Enabled);
+            }
         }
 
         [Fact]
