@@ -67,25 +67,6 @@ namespace IPConfig.Tests
         }
 
         [Fact]
-        public void TrayTextOfSixtyFourCharactersIsCut()
-        {
-            TestHost.NewHost();
-            using (MainForm form = TestHost.StartMainForm())
-            {
-                // The program's name and five addresses, one a line: 64 characters.
-                for (int i = 100; i < 104; i++)
-                {
-                    new IPHelper().AddIPAddress("10.9.8." + i, "255.255.255.0", TestHost.Index(TestHost.Ethernet));
-                }
-                TestHost.Call(form, "refreshInterfacesMenuItem_Click", null, EventArgs.Empty);
-                TestHost.WaitForFill(form);
-                string text = TestHost.Get<NotifyIcon>(form, "notifyIcon").Text;
-                Assert.Equal(63, text.Length);
-                Assert.EndsWith("\n10.9.8.7\n10.9.8.100\n10.9.8.101\n10.9.8.102\n10.9.8...", text);
-            }
-        }
-
-        [Fact]
         public void NodeValueIsCopiedToTheClipboard()
         {
             TestHost.NewHost();

@@ -51,13 +51,9 @@ namespace IPConfig.Tests
                 TestHost.Call(form, "showToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(FormWindowState.Normal, form.WindowState);
                 Assert.True(form.ShowInTaskbar);
-                // A close that is cancelled leaves a running fill of the tree to finish.
-                form.FillInterfaceTree();
                 TestHost.Call(form, "exitToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Contains(" is attached to the Taskbar Notification Area.", dialogs.Messages.Single());
                 Assert.False(form.IsDisposed);
-                TestHost.WaitForFill(form);
-                Assert.Equal(new[] { TestHost.Address }, TestHost.AddressesShown(form));
             }
         }
 

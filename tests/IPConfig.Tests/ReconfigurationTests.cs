@@ -105,7 +105,6 @@ namespace IPConfig.Tests
                 // The renewal brings a new address; only its own refill of the views shows it, and
                 // that refill runs on the UI thread.
                 Properties.Settings.Default.disableAutoRefresh = true;
-                Properties.Settings.Default.disableInformationMessages = true;
                 new IPHelper().AddIPAddress("10.9.8.60", "255.255.255.0", TestHost.Index(TestHost.Ethernet));
                 ToolStripStatusLabel label = TestHost.Get<ToolStripStatusLabel>(form, "iPAddressLabel");
                 bool offThread = false;
@@ -114,6 +113,7 @@ namespace IPConfig.Tests
                 TestHost.Pump(() => label.Text == TestHost.Address + " | 10.9.8.60");
                 TestHost.WaitForFill(form);
                 Assert.False(offThread);
+                Assert.EndsWith("\" DHCP renew done.", dialogs.Messages.Last());
                 Assert.True(HostAdapter().adapterInfo.LeaseObtained > obtained);
             }
         }
