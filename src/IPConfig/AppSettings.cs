@@ -14,7 +14,7 @@ namespace IPConfig {
     public string LaunchConfigHotkey;
     public string LaunchInfoHotkey;
     public string IPDatabaseFileName;
-    public string IPDabaseFilePath;
+    public string IPDatabaseFilePath;
     public string DefaultInterfaceName;
     public bool DefaultInterfaceValid;
     public bool ShowOnlyConnectedInterfaces;
@@ -23,7 +23,7 @@ namespace IPConfig {
     public bool DisableInformationMessages;
     public bool DisableAutoRefresh;
     public bool HideImportMenuItem;
-    public bool MminimizeIntoTNA;
+    public bool MinimizeIntoTNA;
     public bool ExpandConnectedNodes;
     public bool ShowOnlyLocalRoutes;
     public bool ShowCompactView;

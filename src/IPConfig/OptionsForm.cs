@@ -54,7 +54,7 @@ namespace IPConfig
             Settings settings = Settings.Default;
             AppSettings options = new AppSettings();
             options.IPDatabaseFileName = settings.iPDatabaseFileName;
-            options.IPDabaseFilePath = settings.iPDatabaseFilePath;
+            options.IPDatabaseFilePath = settings.iPDatabaseFilePath;
             options.DefaultInterfaceName = settings.defaultInterface;
             options.DefaultInterfaceValid = settings.defaultInterfaceValid;
             options.DisabledInterfaceTextColor = settings.disabledInterfaceColor;
@@ -66,7 +66,7 @@ namespace IPConfig
             options.DisableInformationMessages = settings.disableInformationMessages;
             options.DisableAutoRefresh = settings.disableAutoRefresh;
             options.HideImportMenuItem = settings.hideImportMenuItem;
-            options.MminimizeIntoTNA = settings.minimizeIntoTNA;
+            options.MinimizeIntoTNA = settings.minimizeIntoTNA;
             options.ShowOnlyLocalRoutes = settings.showLocalRoutes;
             options.ShowCompactView = settings.showCompactView;
             options.AlwaysUseInterfaceSelector = settings.alwaysUseInterfaceSelector;
@@ -80,7 +80,7 @@ namespace IPConfig
             myLoadedSettings = options;
 
             textBoxDatabaseFileName.Text = options.IPDatabaseFileName;
-            textBoxDatabaseFilePath.Text = options.IPDabaseFilePath;
+            textBoxDatabaseFilePath.Text = options.IPDatabaseFilePath;
             textBoxDefaultInterface.Text = options.DefaultInterfaceName;
             buttonDisabledColor.ForeColor = options.DisabledInterfaceTextColor;
             buttonEnabledColor.ForeColor = options.EnabledInterfaceTextColor;
@@ -91,7 +91,7 @@ namespace IPConfig
             checkBoxDisableInformationMessages.Checked = options.DisableInformationMessages;
             checkBoxDisableAutoRefresh.Checked = options.DisableAutoRefresh;
             checkBoxHideImportMenuItem.Checked = options.HideImportMenuItem;
-            checkBoxMinimizeIntoTNA.Checked = options.MminimizeIntoTNA;
+            checkBoxMinimizeIntoTNA.Checked = options.MinimizeIntoTNA;
             checkBoxShowLocalRoutes.Checked = options.ShowOnlyLocalRoutes;
             checkBoxShowCompactView.Checked = options.ShowCompactView;
             checkBoxAlwaysUseInterfaceSelector.Checked = options.AlwaysUseInterfaceSelector;
@@ -111,7 +111,7 @@ namespace IPConfig
         {
             AppSettings options = myLoadedSettings;
             options.IPDatabaseFileName = textBoxDatabaseFileName.Text;
-            options.IPDabaseFilePath = textBoxDatabaseFilePath.Text;
+            options.IPDatabaseFilePath = textBoxDatabaseFilePath.Text;
             options.DefaultInterfaceName = textBoxDefaultInterface.Text;
             options.DisabledInterfaceTextColor = buttonDisabledColor.ForeColor;
             options.EnabledInterfaceTextColor = buttonEnabledColor.ForeColor;
@@ -122,7 +122,7 @@ namespace IPConfig
             options.DisableInformationMessages = checkBoxDisableInformationMessages.Checked;
             options.DisableAutoRefresh = checkBoxDisableAutoRefresh.Checked;
             options.HideImportMenuItem = checkBoxHideImportMenuItem.Checked;
-            options.MminimizeIntoTNA = checkBoxMinimizeIntoTNA.Checked;
+            options.MinimizeIntoTNA = checkBoxMinimizeIntoTNA.Checked;
             options.ShowOnlyLocalRoutes = checkBoxShowLocalRoutes.Checked;
             options.ShowCompactView = checkBoxShowCompactView.Checked;
             options.AlwaysUseInterfaceSelector = checkBoxAlwaysUseInterfaceSelector.Checked;
@@ -147,7 +147,7 @@ namespace IPConfig
             AppSettings options = ReadControls();
             Settings settings = Settings.Default;
             settings.iPDatabaseFileName = options.IPDatabaseFileName;
-            settings.iPDatabaseFilePath = options.IPDabaseFilePath;
+            settings.iPDatabaseFilePath = options.IPDatabaseFilePath;
             settings.defaultInterface = options.DefaultInterfaceName;
             settings.disabledInterfaceColor = options.DisabledInterfaceTextColor;
             settings.enabledInterfaceColor = options.EnabledInterfaceTextColor;
@@ -158,7 +158,7 @@ namespace IPConfig
             settings.disableInformationMessages = options.DisableInformationMessages;
             settings.disableAutoRefresh = options.DisableAutoRefresh;
             settings.hideImportMenuItem = options.HideImportMenuItem;
-            settings.minimizeIntoTNA = options.MminimizeIntoTNA;
+            settings.minimizeIntoTNA = options.MinimizeIntoTNA;
             settings.showLocalRoutes = options.ShowOnlyLocalRoutes;
             settings.showCompactView = options.ShowCompactView;
             settings.alwaysUseInterfaceSelector = options.AlwaysUseInterfaceSelector;

@@ -254,7 +254,7 @@ namespace IPConfig
             this.buttonOpenRecentRoutes.TabIndex = 3;
             this.buttonOpenRecentRoutes.Text = "...";
             this.buttonOpenRecentRoutes.UseVisualStyleBackColor = true;
-            this.buttonOpenRecentRoutes.Click += new System.EventHandler(this.button1_Click);
+            this.buttonOpenRecentRoutes.Click += new System.EventHandler(this.buttonOpenRecentRoutes_Click);
             this.buttonOpenRecentRoutes.Enter += new System.EventHandler(this.control_Enter);
             this.buttonOpenRecentRoutes.MouseEnter += new System.EventHandler(this.control_Enter);
             this.buttonOpenRecentRoutes.MouseLeave += new System.EventHandler(this.control_Leave);
@@ -527,7 +527,7 @@ namespace IPConfig
         pkIPNetwork myRouteDestination;
         string myErrMsg;
         
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonOpenRecentRoutes_Click(object sender, EventArgs e)
         {
             RecentRoutesForm recentRoutesForm = new RecentRoutesForm(RouteList);
             DialogResult result = recentRoutesForm.ShowDialog();

@@ -155,8 +155,8 @@ namespace meldetra
             if (obj == null || GetType() != obj.GetType())
                 return false;
 
-            pkIPAddress IPv4LatestVersion = (pkIPAddress)obj;
-            return this.ToInt32() == IPv4LatestVersion.ToInt32();
+            pkIPAddress other = (pkIPAddress)obj;
+            return this.ToInt32() == other.ToInt32();
         }
 
         public override int GetHashCode()

@@ -80,7 +80,7 @@ namespace IPConfig.Tests
                 dialog.AcceptButton.PerformClick();
             }))
             {
-                TestHost.Call(edit, "button1_Click", null, EventArgs.Empty);
+                TestHost.Call(edit, "buttonOpenRecentRoutes_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "10.80.0.0", "255.255.0.0", TestHost.Gateway, "3" },
                     new[] { edit.textBoxIPDestination.Text, edit.textBoxSubnetMask.Text, edit.textBoxNextHop.Text, edit.textBoxMetric.Text });
                 Assert.True(edit.checkBoxPersistent.Checked);

@@ -63,7 +63,7 @@ namespace IPConfig.WMIClasses
 
             string tmpIF = myInterfaceCaption == null ? null : myInterfaceCaption.Substring(0, myInterfaceCaption.Length - 15);
 
-            string s, s1;
+            string caption, macAddress;
 
             foreach (ManagementObject myManagementObject in myMOcollection)
             {
@@ -71,12 +71,12 @@ namespace IPConfig.WMIClasses
 
                 try
                 {
-                    s = (string)myManagementObject["Caption"];
-                    s1 = (string)myManagementObject["MACAddress"];
+                    caption = (string)myManagementObject["Caption"];
+                    macAddress = (string)myManagementObject["MACAddress"];
                     // Drops the first 11 caption characters, as in WMIRenewDHCPLease. A shorter
                     // caption throws and is recorded, and the loop moves on.
-                    s = s.Substring(11, s.Length - 11);
-                    if (myInterfaceCaption == null ? (uint)myManagementObject["Index"] == myAdapterIndex : (tmpIF.IndexOf(s) != -1) && (s1.Equals(myColonFormat)))
+                    caption = caption.Substring(11, caption.Length - 11);
+                    if (myInterfaceCaption == null ? (uint)myManagementObject["Index"] == myAdapterIndex : (tmpIF.IndexOf(caption) != -1) && (macAddress.Equals(myColonFormat)))
                     {
 
                         if (Enable)
@@ -99,16 +99,16 @@ namespace IPConfig.WMIClasses
                         }
                         else
                         {
-                            ManagementBaseObject inputArgs1 = null;
-                            ManagementBaseObject outputArgs1 = null;
+                            ManagementBaseObject inputArgs = null;
+                            ManagementBaseObject outputArgs = null;
 
-                            inputArgs1 = myManagementObject.GetMethodParameters("Disable");
+                            inputArgs = myManagementObject.GetMethodParameters("Disable");
 
-                            outputArgs1 = myManagementObject.InvokeMethod("Disable",
-                                                                         inputArgs1,
+                            outputArgs = myManagementObject.InvokeMethod("Disable",
+                                                                         inputArgs,
                                                                          null);
 
-                            uint res = (uint)outputArgs1["returnValue"];
+                            uint res = (uint)outputArgs["returnValue"];
                             if (res != 0)
                             {
                                 myErrorMsg = new WMIReturnMsg().ToMsg(res);

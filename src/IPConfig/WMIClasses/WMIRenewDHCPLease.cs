@@ -324,7 +324,7 @@ namespace IPConfig.WMIClasses
             // the MAC part.
             string tmpIF = myInterfaceCaption.Substring(0, myInterfaceCaption.Length - 15);
 
-            string s, s1;
+            string caption, macAddress;
             foreach (ManagementObject myManagementObject in myMOcollection)
             {
 
@@ -334,17 +334,17 @@ namespace IPConfig.WMIClasses
                 {
                     try
                     {
-                        s = (string)myManagementObject["MACAddress"];
-                        s1 = (string)myManagementObject["Caption"];
+                        macAddress = (string)myManagementObject["MACAddress"];
+                        caption = (string)myManagementObject["Caption"];
                         // Removes the first 11 characters of the WMI caption. A caption under 11
                         // characters throws and is caught below, and the loop goes on with the
                         // next adapter.
-                        s1 = s1.Substring(11, s1.Length - 11);
+                        caption = caption.Substring(11, caption.Length - 11);
 
                         // Both must hold: the trimmed WMI caption is a substring of the given
                         // name, and the MAC is an exact, case-sensitive string match. A null
                         // MACAddress throws and is recorded as an error.
-                        if (tmpIF.IndexOf(s1) != -1 && s.Equals(myColonFormat))
+                        if (tmpIF.IndexOf(caption) != -1 && macAddress.Equals(myColonFormat))
                         {
 
                             try
