@@ -211,8 +211,7 @@ namespace IPConfig
 
                     while (localPtr != IntPtr.Zero)
                     {
-                        IP_ADDR_STRING adr = new IP_ADDR_STRING();
-                        adr = (IP_ADDR_STRING)Marshal.PtrToStructure(localPtr, typeof(IP_ADDR_STRING));
+                        IP_ADDR_STRING adr = (IP_ADDR_STRING)Marshal.PtrToStructure(localPtr, typeof(IP_ADDR_STRING));
                         infoBlock.IpAddressList2.Add(adr);
                         localPtr = adr.Next;
                     }
@@ -221,8 +220,7 @@ namespace IPConfig
 
                     while (localPtr != IntPtr.Zero)
                     {
-                        IP_ADDR_STRING gateway = new IP_ADDR_STRING();
-                        gateway = (IP_ADDR_STRING)Marshal.PtrToStructure(localPtr, typeof(IP_ADDR_STRING));
+                        IP_ADDR_STRING gateway = (IP_ADDR_STRING)Marshal.PtrToStructure(localPtr, typeof(IP_ADDR_STRING));
                         infoBlock.GatewayList2.Add(gateway);
                         localPtr = gateway.Next;
                     }
@@ -328,10 +326,7 @@ namespace IPConfig
                     Marshal.PtrToStructure(rowPtr, typeof(MIB_IPADDRROW));
                     int IPAddressVal = System.Net.IPAddress.NetworkToHostOrder(myMIB._address);
                     pkIPAddress myIP = new pkIPAddress(IPAddressVal);
-                    pkIPAddress mySubnet = new pkIPAddress(myMIB._mask);
-                    String IPStr = myIP.ToString();
-                    String SubStr = mySubnet.ToString();
-                    IPAddressList.Add(IPStr);
+                    IPAddressList.Add(myIP.ToString());
                 }
             }
             finally

@@ -1547,9 +1547,8 @@ namespace IPConfig
         // ActivateOptions resets MyHeaderColor to LightSkyBlue. It has to run before the elevation
         // check below, which may switch the color to SandyBrown.
         ActivateOptions();
-        string[] databasePath = new string[] { Settings.Default.iPDatabaseFilePath, Settings.Default.iPDatabaseFileName };
         MyIfTree = new FillIfTree();
-        myIPConfig = new IPConfig(Path.Combine(databasePath));
+        myIPConfig = new IPConfig(Path.Combine(Settings.Default.iPDatabaseFilePath, Settings.Default.iPDatabaseFileName));
         myIPConfig.IPConfigListView = listViewNetworks;
         myIPHelper = new IPHelper();
         myIPHelper.MyGetIpv4AddrTable();
@@ -1567,16 +1566,16 @@ namespace IPConfig
             // LaunchElevated instead of acting.
             if (!FlagIsElevated)
             {
-                iPbyDHCP.Image = (Image)uacHelper.GetUacShieldImage();
-                staticIP.Image = (Image)uacHelper.GetUacShieldImage();
-                addSecondaryIPAddress.Image = (Image)uacHelper.GetUacShieldImage();
-                setInterfaceStatus.Image = (Image)uacHelper.GetUacShieldImage();
-                configureDynamicIPbyDHCPItem.Image = (Image)uacHelper.GetUacShieldImage();
-                configureStaticIPItem.Image = (Image)uacHelper.GetUacShieldImage();
-                configureDefaultInterfaceToolStripMenuItem.Image = (Image)uacHelper.GetUacShieldImage();
-                addRouteItem.Image = (Image)uacHelper.GetUacShieldImage();
-                modifyRouteItem.Image = (Image)uacHelper.GetUacShieldImage();
-                deleteRouteItem.Image = (Image)uacHelper.GetUacShieldImage();
+                iPbyDHCP.Image = uacHelper.GetUacShieldImage();
+                staticIP.Image = uacHelper.GetUacShieldImage();
+                addSecondaryIPAddress.Image = uacHelper.GetUacShieldImage();
+                setInterfaceStatus.Image = uacHelper.GetUacShieldImage();
+                configureDynamicIPbyDHCPItem.Image = uacHelper.GetUacShieldImage();
+                configureStaticIPItem.Image = uacHelper.GetUacShieldImage();
+                configureDefaultInterfaceToolStripMenuItem.Image = uacHelper.GetUacShieldImage();
+                addRouteItem.Image = uacHelper.GetUacShieldImage();
+                modifyRouteItem.Image = uacHelper.GetUacShieldImage();
+                deleteRouteItem.Image = uacHelper.GetUacShieldImage();
                 FlagRequestUacElevation = true;
             }
             else
@@ -2169,11 +2168,10 @@ namespace IPConfig
         }
     }
 
-    private string getValueFromNode(string myNode)
+    private string getValueFromNode(string nodeText)
     {
         try
         {
-            string nodeText = myNode;
             // Returns the text starting two characters after the first colon, so "Index: 0x000b"
             // gives "0x000b". Without a colon it starts at index 1. If the colon is the last
             // character, Substring throws and the result is empty.
@@ -2616,8 +2614,7 @@ namespace IPConfig
                 MessageBox.Show(myIPConfig.ErrorMsg, "WinIPConfig", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             ActivateOptions();
-            string[] databasePath = new string[] { Settings.Default.iPDatabaseFilePath, Settings.Default.iPDatabaseFileName };
-            myIPConfig.IPConfigurationFile = Path.Combine(databasePath);
+            myIPConfig.IPConfigurationFile = Path.Combine(Settings.Default.iPDatabaseFilePath, Settings.Default.iPDatabaseFileName);
             myIPConfig.Read();
             addIPItemsToMenu();
             labelHeader1.Text = iPConfigTitle + Settings.Default.iPDatabaseFileName;
@@ -2996,8 +2993,7 @@ namespace IPConfig
         // context menu opens and acts on it.
         if (e.Button == MouseButtons.Right)
         {
-            TreeNode clickedNode = e.Node;
-            treeViewInterfaces.SelectedNode = clickedNode;
+            treeViewInterfaces.SelectedNode = e.Node;
         }
     }
 

@@ -19,10 +19,9 @@ namespace meldetra
         // create netmask for prefix length
         internal uint fromPrefix(int prefix)
         {
-            int avoidUnreachableCodeWarning = System.Convert.ToInt32(prefix);
             // Prefix 32 is handled apart because shifting a uint by 32 shifts by 0, and 2^32-1
             // does not fit the uint cast.
-            if (avoidUnreachableCodeWarning != 32) {
+            if (prefix != 32) {
                 uint tNetMask = (uint)Math.Pow(2, prefix) - 1;
                 tNetMask = tNetMask << (32 - prefix);
                 return tNetMask;
