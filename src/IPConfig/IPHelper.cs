@@ -275,9 +275,8 @@ namespace IPConfig
             myIPListString = string.Empty;
             for (int counter = 0; counter < IPAddressList.Count; counter++)
             {
-                // Flag 1 leaves out 0.0.0.0 and flag 2 leaves out 127.0.0.1.
-                if (!((Flags & 1) != 0 && IPAddressList[counter].Equals("0.0.0.0"))
-                    && !((Flags & 2) != 0 && IPAddressList[counter].Equals("127.0.0.1")))
+                if (!((Flags & IP_IGNOREZEROIP) != 0 && IPAddressList[counter].Equals("0.0.0.0"))
+                    && !((Flags & IP_IGNORELOCALHOST) != 0 && IPAddressList[counter].Equals("127.0.0.1")))
                 {
                     myIPListString += (IPAddressList[counter] + " | ");
                 }

@@ -2103,9 +2103,9 @@ namespace IPConfig
         MyIfTree.fillInterfaceTree(ref Params);
         myIPHelper.MyGetIpv4AddrTable();
         // This label text also serves as the change marker. timerRefresh_Tick rebuilds the views
-        // only when GetIPAddressListString(3) differs from it, so it must come from the same call
+        // only when GetIPAddressListString differs from it, so it must come from the same call
         // with the same argument.
-        iPAddressLabel.Text = myIPHelper.GetIPAddressListString(3);
+        iPAddressLabel.Text = myIPHelper.GetIPAddressListString(IPHelper.IP_IGNORELOCALHOST | IPHelper.IP_IGNOREZEROIP);
         viewOnlyDefaultInterface.Enabled = Settings.Default.defaultInterfaceValid;
         if (!viewOnlyDefaultInterface.Enabled)
         {
@@ -2397,7 +2397,7 @@ namespace IPConfig
                 // values.
                 Settings.Default.Size = new Size(1200, 700);
                 Settings.Default.mainSplitterDistance = splitContainer1.SplitterDistance;
-                Settings.Default.WindowState = 0;
+                Settings.Default.WindowState = (int)FormWindowState.Normal;
             }
             Settings.Default.Save();
             // Changes made through the tree count as list changes, so Write saves them too.
@@ -3120,8 +3120,8 @@ namespace IPConfig
 
     private void treeViewInterfaces_KeyDown(object sender, KeyEventArgs e)
     {
-        // Key 13 is Enter, which configures the selected adapter just like a double-click does.
-        if (e.KeyValue == 13)
+        // Enter configures the selected adapter just like a double-click does.
+        if (e.KeyCode == Keys.Enter)
         {
             try
             {
@@ -3139,8 +3139,7 @@ namespace IPConfig
 
     private void listViewNetworks_KeyDown(object sender, KeyEventArgs e)
     {
-        // Key 46 is Delete.
-        if (e.KeyValue == 46)
+        if (e.KeyCode == Keys.Delete)
         {
             DeleteIPConfigItem();
         }
@@ -3484,7 +3483,7 @@ namespace IPConfig
             try
             {
                 myIPHelper.MyGetIpv4AddrTable();
-                if (!iPAddressLabel.Text.Equals(myIPHelper.GetIPAddressListString(3)))
+                if (!iPAddressLabel.Text.Equals(myIPHelper.GetIPAddressListString(IPHelper.IP_IGNORELOCALHOST | IPHelper.IP_IGNOREZEROIP)))
                 {
                     FillInterfaceTree();
                     // A default-interface view filter is dropped once no valid default interface
