@@ -15,7 +15,6 @@ using Microsoft.Win32;
 using meldetra;
 using IPConfig.Properties;
 using IPConfig.WMIClasses;
-using DeviceProperties = System.Net.NetworkInformation.IPInterfaceProperties;
 
 namespace IPConfig
 {
