@@ -388,10 +388,10 @@ namespace IPConfig
         private void control_Enter(object sender, System.EventArgs e)
         {
             int tabindex = 0;
-            if (sender is TextBox) tabindex = Convert.ToInt32(((TextBox)sender).TabIndex.ToString());
-            if (sender is ComboBox) tabindex = Convert.ToInt32(((ComboBox)sender).TabIndex.ToString());
-            if (sender is CheckBox) tabindex = Convert.ToInt32(((CheckBox)sender).TabIndex.ToString());
-            if (sender is Button) tabindex = Convert.ToInt32(((Button)sender).TabIndex.ToString());
+            if (sender is TextBox) tabindex = ((TextBox)sender).TabIndex;
+            if (sender is ComboBox) tabindex = ((ComboBox)sender).TabIndex;
+            if (sender is CheckBox) tabindex = ((CheckBox)sender).TabIndex;
+            if (sender is Button) tabindex = ((Button)sender).TabIndex;
             textBoxHint.Text = ToolTips.myRouteEditHint[tabindex];
         }
 
