@@ -78,7 +78,7 @@ namespace IPConfig.WMIClasses
                     caption = caption.Substring(11, caption.Length - 11);
                     if (myInterfaceCaption == null ? (uint)myManagementObject["Index"] == myAdapterIndex : (tmpIF.IndexOf(caption) != -1) && (macAddress.Equals(myColonFormat)))
                     {
-
+                        uint res;
                         if (Enable)
                         {
                             ManagementBaseObject inputArgs = null;
@@ -90,12 +90,7 @@ namespace IPConfig.WMIClasses
                                                                          inputArgs,
                                                                          null);
 
-                            uint res = (uint)outputArgs["returnValue"];
-                            if (res != 0)
-                            {
-                                myErrorMsg = new WMIReturnMsg().ToMsg(res);
-                                myError = true;
-                            }
+                            res = (uint)outputArgs["returnValue"];
                         }
                         else
                         {
@@ -108,14 +103,13 @@ namespace IPConfig.WMIClasses
                                                                          inputArgs,
                                                                          null);
 
-                            uint res = (uint)outputArgs["returnValue"];
-                            if (res != 0)
-                            {
-                                myErrorMsg = new WMIReturnMsg().ToMsg(res);
-                                myError = true;
-                            }
+                            res = (uint)outputArgs["returnValue"];
                         }
-
+                        if (res != 0)
+                        {
+                            myErrorMsg = new WMIReturnMsg().ToMsg(res);
+                            myError = true;
+                        }
                     }
                 }
                 catch (Exception e)
